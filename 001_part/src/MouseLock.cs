@@ -1,4 +1,5 @@
 using UnityEngine;
+using RotationAxes = rotationlimit.RotationAxes1;
 
 [System.Serializable]
 public class MouseLock : MonoBehaviour {

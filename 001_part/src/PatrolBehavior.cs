@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Boo.Lang;
+using PatrolBehaviorState = PatrolBehaviorState5;
 
 [Serializable]
 public class PatrolBehavior : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using soldierStaticAI = StaticEnemyAI;
 /// <summary>
 /// Two states: running to the current patrol point, or holding there until enemies are cleared.
 /// </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PatrolBehaviorState2 = PatrolBehaviorState5;
 
 [System.Serializable]
 public class patrolBehavior_player2 : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PatrolBehaviorStateEnemy = PatrolBehaviorStateEnemy2;
 [System.Serializable]
 public class patrolEnemies : MonoBehaviour
 {

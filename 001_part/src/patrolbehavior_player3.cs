@@ -1,4 +1,5 @@
 using UnityEngine;
+using PatrolBehaviorState3 = PatrolBehaviorState5;
 
 [System.Serializable]
 public class patrolbehavior_player3 : MonoBehaviour
