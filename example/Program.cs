@@ -7,9 +7,10 @@ using UnityEngine;
 
 public static class Menus
 {
-    public static GUISkin Skin(int styles) =>
-        new GUISkin { customStyles = Enumerable.Range(0, styles).Select(i => new GUIStyle { name = "custom " + i }).ToArray() };
-    static Texture2D Texture(string name) => new Texture2D(1, 1) { name = name };
+    /// <summary>A skin whose custom styles are named prefix and their index.</summary>
+    public static GUISkin Skin(int styles, string prefix = "custom ") =>
+        new GUISkin { customStyles = Enumerable.Range(0, styles).Select(i => new GUIStyle { name = prefix + i }).ToArray() };
+    public static Texture2D Texture(string name) => new Texture2D(1, 1) { name = name };
     static GameObject Panel(string name, bool active = true)
     {
         var panel = new GameObject(name);
