@@ -62,6 +62,8 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         internal bool active = true;
+        /// <summary>A prefab: an asset outside the scene, which only its clones enter.</summary>
+        internal bool asset;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; }
 
@@ -76,7 +78,7 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => !destroyed && active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && !asset && active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value)
         {
             active = value;

@@ -41,6 +41,14 @@ namespace UnityEngine
             Random.rng = new System.Random(1);
         }
 
+        /// <summary>A prefab: an object outside the scene (not found, not run) for Instantiate to copy in.</summary>
+        public static GameObject Prefab(string name)
+        {
+            var prefab = new GameObject(name) { asset = true };
+            Engine.objects.Remove(prefab);
+            return prefab;
+        }
+
         public static RuntimePlatform platform { get => Application.platform; set => Application.platform = value; }
 
         /// <summary>Runs one frame of dt real seconds (scaled by Time.timeScale).</summary>

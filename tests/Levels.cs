@@ -38,4 +38,60 @@ public static class Levels
         new GameObject("player") { tag = "player" }.AddComponent<Animation>();
         return hud;
     }
+
+    public static AudioClip Clip(string name) => new AudioClip { name = name };
+
+    /// <summary>A main camera at the origin looking down +z.</summary>
+    public static Camera MainCamera()
+    {
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        return cam.AddComponent<Camera>();
+    }
+
+    /// <summary>An enemy with a box collider, an Animation and a Rigidbody, tagged and named as firebutton looks for.</summary>
+    public static GameObject Enemy(string name, string tag, Vector3 at)
+    {
+        var enemy = new GameObject(name) { tag = tag };
+        enemy.transform.position = at;
+        enemy.AddComponent<BoxCollider>();
+        enemy.AddComponent<Animation>();
+        enemy.AddComponent<Rigidbody>();
+        return enemy;
+    }
+
+    /// <summary>The fire button with its gun, player, effects and sounds, under a main camera.</summary>
+    public static firebutton Fire()
+    {
+        GameController.MAX_HEALTH = 1000;
+        GameController.showfirebtn = true;
+        GameController.isPause = GameController.levelclear = GameController.showInAppScreen = false;
+        Camera cam = MainCamera();
+        var go = new GameObject("firebutton");
+        go.AddComponent<AudioSource>();
+        var fire = go.AddComponent<firebutton>();
+        fire.fireb = Menus.Skin(30);
+        fire.cam = cam;
+        fire.cube = new GameObject("gun");
+        fire.player = new GameObject("player").transform;
+        fire.player.gameObject.AddComponent<Animation>();
+        fire.muzzleFlash = Host.Prefab("muzzle");
+        fire.prefebBlood = Host.Prefab("blood");
+        fire.headshotpopup = Host.Prefab("headshot");
+        fire.ragdollPrefab = Host.Prefab("ragdoll");
+        fire.explosionHeli = Host.Prefab("heliExplosion");
+        fire.prefabConcrete = Host.Prefab("concrete");
+        fire.prefabdust = Host.Prefab("dust");
+        fire.prefabwood = Host.Prefab("wood");
+        fire.prefabMetal = Host.Prefab("metal");
+        fire.grenadeLauncherPrefab = Host.Prefab("launcher");
+        fire.FireSound = Clip("fire");
+        fire.silencerSound = Clip("silencer");
+        fire.playerhitenemy = Clip("hit");
+        fire.bullethitboxSound = Clip("box");
+        fire.bullethitstoneSound = Clip("stone");
+        fire.bullethitmetalSound = Clip("metal");
+        fire.ReloadSound = Clip("reload");
+        fire.explosionSound = Clip("explosion");
+        return fire;
+    }
 }

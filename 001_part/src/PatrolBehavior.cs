@@ -88,6 +88,7 @@ public class PatrolBehavior : MonoBehaviour
 				StaticEnemyAI.startEnemyAttack = true;
 				Rifle_GroundEnemy.startEnemyPlayerAttack = true;
 				wallhiddenenemies.startWallEnemyAttack = true;
+				throwgranadenew.showGrenadeBtn = true;
 
 				GameController.gamepaused = false;
 				GameController.hideBullets = false;

@@ -111,6 +111,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 		StaticEnemyAI.startEnemyAttack = true;
 		Rifle_GroundEnemy.startEnemyPlayerAttack = true;
 		wallhiddenenemies.startWallEnemyAttack = true;
+		throwgranadenew.showGrenadeBtn = true;
 		GameController.gamepaused=false;
 		GameController.hideBullets = false;
 		// Only the first checkpoint brings in the helicopter enemies.

@@ -73,6 +73,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 		StaticEnemyAI.startEnemyAttack = true;
 		Rifle_GroundEnemy.startEnemyPlayerAttack = true;
 		wallhiddenenemies.startWallEnemyAttack = true;
+		throwgranadenew.showGrenadeBtn = true;
 		GameController.gamepaused = false;
 		GameController.hideBullets = false;
 		Invoke ("showtexttrue", 0.5f);
