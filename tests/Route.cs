@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>A level's route: the player with its patrol script and points, a main camera, and the enemy waves.</summary>
+public sealed class Route
+{
+    public GameObject player;
+    public dynamic patrol;
+    public enemys waves;
+    public GameObject[] groups, subparts;
+    public Camera cam;
+
+    /// <summary>Builds the route for the scene's player script, with points 10 apart along z at the given heights.</summary>
+    public Route(Type script, int points, int enemiesPerWave, Func<int, float> height = null)
+    {
+        GameController.MAX_HEALTH = 1000;
+        GameController.isPause = GameController.onlyGameOver = GameController.zoom = GameController.dontzoomsecondcam = false;
+        cam = Levels.MainCamera();
+        player = new GameObject("player") { tag = "player" };
+        player.AddComponent<Animation>();
+        player.AddComponent<AudioSource>();
+        player.AddComponent<Rigidbody>();
+        patrol = player.AddComponent(script);
+        patrol.cam = cam.transform;
+        patrol.patrolPoints = Enumerable.Range(0, points).Select(i =>
+        {
+            var point = new GameObject("point" + i).transform;
+            point.position = new Vector3(0, height?.Invoke(i) ?? 0, 10 * (i + 1));
+            return point;
+        }).ToArray();
+        patrol.runAnim = new AnimationClip { name = "Run_Forward_Aim" };
+        patrol.patrolWalkAnimationList = new[] { new AnimationClip { name = "Run_Forward_Aim" } };
+        patrol.playermovingOnSound = Levels.Clip("steps");
+        patrol.fireb = Menus.Skin(30);
+        patrol.guiSkin = Menus.Skin(30, "gui ");
+        patrol.CheckPostClear = Menus.Texture("checkpost");
+        patrol.missionclearPanel = Levels.Inactive("missionclearPanel");
+
+        waves = new GameObject("enemies").AddComponent<enemys>();
+        waves.fireb = Menus.Skin(30);
+        groups = new GameObject[points];
+        subparts = new GameObject[points];
+        for (int w = 0; w < points; w++)
+        {
+            groups[w] = new GameObject("wave" + w);
+            groups[w].SetActive(w == 0);
+            for (int e = 0; e < enemiesPerWave; e++)
+            {
+                var enemy = new GameObject("enemy" + e);
+                enemy.transform.SetParent(groups[w].transform, false);
+                enemy.transform.localPosition = new Vector3(40, 0, 10 * w);
+                enemy.AddComponent<CapsuleCollider>();
+            }
+            subparts[w] = Levels.Inactive("subpart" + w);
+        }
+        waves.enemyCollection = groups;
+        waves.enemyCollectionsubpart = subparts;
+    }
+
+    /// <summary>Turns off the colliders of enemies in a wave, as kills do.</summary>
+    public void Kill(int wave, int count = int.MaxValue)
+    {
+        foreach (var c in groups[wave].GetComponentsInChildren<CapsuleCollider>().Take(count)) c.enabled = false;
+    }
+}
