@@ -96,9 +96,9 @@ private float ydec;
           rotation.x = 0;
           rotation.z =0;
           transform.rotation = rotation;
-          // Firing starts only when another script sets startEnemyPlayerAttack, and because the
-          // field is static it gates every enemy together.
-          if (startEnemyPlayerAttack == startAttackStatus) 
+          // Firing starts only when the players raise Rifle_GroundEnemy.startEnemyPlayerAttack,
+          // and because the field is static it gates every enemy together.
+          if (Rifle_GroundEnemy.startEnemyPlayerAttack == startAttackStatus) 
           {
               animator.SetInteger("PlayerStatus",animationValue1);
               if (isAttackAnimationStart == false) 
