@@ -63,4 +63,31 @@ public sealed class Route
     {
         foreach (var c in groups[wave].GetComponentsInChildren<CapsuleCollider>().Take(count)) c.enabled = false;
     }
+
+    public static Route Scene2()
+    {
+        var route = new Route(typeof(patrolBehavior_player2), 5, 3);
+        route.patrol.takeAnim = new AnimationClip { name = "Standing_Aim_Idle" };
+        route.patrol.MEP_F_Isle_top = new GameObject("MEP_F_Isle_top");
+        route.patrol.car = new GameObject("car");
+        route.patrol.heliEnemy1 = Levels.Inactive("heli1");
+        route.patrol.heliEnemy2 = Levels.Inactive("heli2");
+        route.Circles(typeof(patrolBehavior_player2));
+        return route;
+    }
+
+    /// <summary>The scene3 route on a flat terrain at the given height, with the check2 marker it hides.</summary>
+    public static Route Scene3(float ground)
+    {
+        var route = new Route(typeof(patrolbehavior_player3), 5, 2, i => ground);
+        new GameObject("terrain").AddComponent<Terrain>().transform.position = new Vector3(0, ground, 0);
+        new GameObject("check2");
+        route.Circles(typeof(patrolbehavior_player3));
+        return route;
+    }
+
+    void Circles(Type script)
+    {
+        for (int i = 1; i <= 5; i++) script.GetField(i == 1 ? "circlebound" : "circlebound" + i).SetValue(patrol, new GameObject("circle" + i));
+    }
 }

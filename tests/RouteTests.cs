@@ -134,9 +134,7 @@ public class RouteTests : World
     public void Scene3_waits_for_box_colliders_too_and_scene4_sends_the_next_wave_after_one_second()
     {
         Host.Reset("scene3");
-        var route = new Route(typeof(patrolbehavior_player3), 5, 2);
-        new GameObject("terrain").AddComponent<Terrain>();
-        new GameObject("check2");
+        var route = Route.Scene3(0);
         var crate = new GameObject("crate");
         crate.transform.SetParent(route.groups[0].transform, false);
         crate.AddComponent<BoxCollider>();
@@ -173,36 +171,24 @@ public class RouteTests : World
         Assert.Equal(75, PlayerPrefs.GetInt("score"));
 
         Host.Reset("scene2");
-        route = Scene2();
+        route = Route.Scene2();
         Host.Step();
         route.patrol.clear_replayftn();
         Host.Step();
         Assert.Equal(new[] { "scene2" }, Host.loads);
         Host.Reset("scene3");
-        route = new Route(typeof(patrolbehavior_player3), 5, 2);
+        route = Route.Scene3(0);
         route.patrol.clear_nextftn();
         Host.Step();
         Assert.Equal(new[] { "scene4" }, Host.loads);
         Assert.Equal(1, Time.timeScale);
     }
 
-    Route Scene2()
-    {
-        var route = new Route(typeof(patrolBehavior_player2), 5, 3);
-        route.patrol.takeAnim = new AnimationClip { name = "Standing_Aim_Idle" };
-        route.patrol.MEP_F_Isle_top = new GameObject("MEP_F_Isle_top");
-        route.patrol.car = new GameObject("car");
-        route.patrol.heliEnemy1 = Levels.Inactive("heli1");
-        route.patrol.heliEnemy2 = Levels.Inactive("heli2");
-        for (int i = 1; i <= 5; i++) typeof(patrolBehavior_player2).GetField(i == 1 ? "circlebound" : "circlebound" + i).SetValue(route.patrol, new GameObject("circle" + i));
-        return route;
-    }
-
     [Fact]
     public void Scene2_brings_in_the_helicopters_hides_circle_bounds_and_clears_at_the_fifth()
     {
         Host.Reset("scene2");
-        Route route = Scene2();
+        Route route = Route.Scene2();
         Host.Step();
         Assert.False(route.patrol.MEP_F_Isle_top.activeSelf);
         Host.Run(2.1f);
@@ -232,11 +218,8 @@ public class RouteTests : World
     public void Scene3_keeps_the_player_on_the_terrain_and_clears_at_the_fifth()
     {
         Host.Reset("scene3");
-        var route = new Route(typeof(patrolbehavior_player3), 5, 2, i => 3);
-        var terrain = new GameObject("terrain").AddComponent<Terrain>();
-        terrain.transform.position = new Vector3(0, 3, 0);
-        var check2 = new GameObject("check2");
-        for (int i = 1; i <= 5; i++) typeof(patrolbehavior_player3).GetField(i == 1 ? "circlebound" : "circlebound" + i).SetValue(route.patrol, new GameObject("circle" + i));
+        var route = Route.Scene3(3);
+        var check2 = GameObject.Find("check2");
         Host.Step();
         Assert.Equal(3, route.player.transform.position.y);
         for (int checkpoint = 0; checkpoint < 4; checkpoint++)

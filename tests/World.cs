@@ -21,6 +21,15 @@ public abstract class World : IDisposable
     protected static GUIRecord Drawn(string kind, string styleOrText) =>
         Host.drawn.FirstOrDefault(r => r.kind == kind && (r.style?.name == styleOrText || r.text == styleOrText));
 
+    /// <summary>Runs frames until the condition holds (at most max seconds) and returns the seconds that took.</summary>
+    protected static float Until(Func<bool> condition, float max = 10)
+    {
+        float start = Time.time;
+        while (!condition() && Time.time - start < max) Host.Step();
+        Assert.True(condition());
+        return Time.time - start;
+    }
+
     /// <summary>Clicks the middle of what was drawn, and runs the frame.</summary>
     protected static void ClickOn(GUIRecord record)
     {
