@@ -103,8 +103,9 @@ public class CameraPosition : MonoBehaviour {
 			
 			allowToCheckBacking = false;
 			
-			// A new Invoke is queued on every frame the camera stays close, so backing out waits
-			// until 8 seconds after the last close frame.
+			// The pending call is restarted on every frame the camera stays close, so backing out
+			// waits until 8 seconds after the last close frame.
+			CancelInvoke("allowToCheckBackingTrue");
 			Invoke("allowToCheckBackingTrue",8.0f);
 			
 			// Pulls in only while local z is behind -1.74.
