@@ -11,7 +11,7 @@ public static class Menus
     public static GUISkin Skin(int styles, string prefix = "custom ") =>
         new GUISkin { customStyles = Enumerable.Range(0, styles).Select(i => new GUIStyle { name = prefix + i }).ToArray() };
     public static Texture2D Texture(string name) => new Texture2D(1, 1) { name = name };
-    static GameObject Panel(string name, bool active = true)
+    public static GameObject Panel(string name, bool active = true)
     {
         var panel = new GameObject(name);
         panel.SetActive(active);

@@ -53,9 +53,6 @@ namespace UnityEngine
             foreach (var go in map.Values.OfType<GameObject>()) Engine.AwakeAll(go);
             return original is GameObject ? clone : map[original];
         }
-
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -129,7 +126,6 @@ namespace UnityEngine
         /// <summary>The first active object with this name.</summary>
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }
 
     public class Component : Object

@@ -30,7 +30,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             drawn.Clear(); sounds.Clear(); loads.Clear(); urls.Clear(); clicks.Clear(); scenes.Clear();
             quit = false;
-            Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
+            Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0;
             Screen.width = 1280; Screen.height = 720;
             Application.loadedLevelName = level;
             Application.pending = null;
@@ -56,7 +56,6 @@ namespace UnityEngine
         {
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             Engine.Frame();
             Input.EndFrame();
         }

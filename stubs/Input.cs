@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, LeftControl, Space, Return }
+    public enum KeyCode { None, Escape, LeftControl }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android, IPhonePlayer }
 
@@ -63,7 +63,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class SleepTimeout
@@ -84,7 +83,7 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "MainMenu";
         public static int loadedLevel => levels.IndexOf(loadedLevelName);
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
-        public static bool isPlaying => true;
+        public static bool isPlaying => !Host.quit;
         internal static string pending;
 
         /// <summary>Loads the scene at the end of this frame; the caller's code after this still runs.</summary>
@@ -105,7 +104,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Saved settings by key, each an int, a float or a string; Save writes them to a plain file.</summary>
+    /// <summary>Saved settings by key, each an int or a string; Save writes them to a plain file.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, object> values;
@@ -116,19 +115,16 @@ namespace UnityEngine
 
         static T Get<T>(string key, T fallback) => Values.TryGetValue(key, out var v) && v is T t ? t : fallback;
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
         public static void SetInt(string key, int value) => Values[key] = value;
-        public static void SetFloat(string key, float value) => Values[key] = value;
         public static void SetString(string key, string value) => Values[key] = value;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void DeleteAll() => Values.Clear();
 
         /// <summary>Writes one line a key: its type letter, the key and the value (URL-escaped), separated by tabs.</summary>
         public static void Save()
         {
-            var lines = Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Escape(p.Key) + "\t" +
+            var lines = Values.Select(p => (p.Value is int ? "i" : "s") + "\t" + Escape(p.Key) + "\t" +
                 Escape(Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
             File.WriteAllLines(path, lines);
         }
@@ -142,8 +138,7 @@ namespace UnityEngine
                 string[] parts = line.Split('\t');
                 if (parts.Length != 3) continue;
                 string key = Unescape(parts[1]), text = Unescape(parts[2]);
-                read[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture)
-                    : parts[0] == "f" ? float.Parse(text, CultureInfo.InvariantCulture) : (object)text;
+                read[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture) : (object)text;
             }
             return read;
         }

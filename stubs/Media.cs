@@ -85,8 +85,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop;
-        public bool mute;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; Host.Sound(clip); }
@@ -114,7 +112,6 @@ namespace UnityEngine
         public Material material = new Material();
         internal override void Cloned() => material = new Material { color = material.color, mainTexture = material.mainTexture };
     }
-    public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
     public class TrailRenderer : Renderer
     {

@@ -14,15 +14,11 @@ namespace UnityEngine
         FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
         FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
-        public float mass = 1;
-        public bool useGravity = true;
-        public bool isKinematic;
         public RigidbodyConstraints constraints;
 
         public bool freezeRotation
@@ -36,18 +32,9 @@ namespace UnityEngine
         /// <summary>Moves the body to target, except along the axes its constraints freeze.</summary>
         public void MovePosition(Vector3 target) => transform.position = Frozen(target - transform.position, 2) + transform.position;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += Change(force, mode);
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => angularVelocity += Change(torque, mode);
-        public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddTorque(new Vector3(x, y, z), mode);
-
-        Vector3 Change(Vector3 v, ForceMode mode) => mode switch
-        {
-            ForceMode.Force => v / mass * Time.deltaTime,
-            ForceMode.Acceleration => v * Time.deltaTime,
-            ForceMode.Impulse => v / mass,
-            _ => v
-        };
+        /// <summary>A force (on a body of mass 1) changes the velocity by force times the frame's time.</summary>
+        public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
+        public void AddTorque(float x, float y, float z) => angularVelocity += new Vector3(x, y, z) * Time.deltaTime;
 
         /// <summary>The vector with the components on axes frozen by the flags from firstFlag on (2: position, 16: rotation) zeroed.</summary>
         Vector3 Frozen(Vector3 v, int firstFlag)
@@ -58,7 +45,6 @@ namespace UnityEngine
 
         internal void Move(float dt)
         {
-            if (isKinematic) return;
             transform.position += Frozen(velocity, 2) * dt;
             Vector3 w = Frozen(angularVelocity, 16);
             if (w.sqrMagnitude > 0) transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * transform.rotation;
@@ -101,7 +87,6 @@ namespace UnityEngine
         public float height = 2;
         internal override Vector3? HalfExtents => new Vector3(radius, Math.Max(height / 2, radius), radius);
     }
-    public class MeshCollider : BoxCollider { }
 
     public struct RaycastHit
     {
@@ -119,7 +104,6 @@ namespace UnityEngine
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
         public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public class Terrain : Component
@@ -232,9 +216,8 @@ namespace UnityEngine
                     if (a.isTrigger || b.isTrigger) { Notify(a, "OnTriggerEnter", b); Notify(b, "OnTriggerEnter", a); }
                     else
                     {
-                        Vector3 rel = (ra?.velocity ?? Vector3.zero) - (rbb?.velocity ?? Vector3.zero);
-                        Notify(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = rel });
-                        Notify(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = -rel });
+                        Notify(a, "OnCollisionEnter", new Collision { collider = b });
+                        Notify(b, "OnCollisionEnter", new Collision { collider = a });
                     }
                 }
             touching = now;

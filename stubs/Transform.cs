@@ -24,10 +24,7 @@ namespace UnityEngine
             newParent?.children.Add(this);
             if (worldPositionStays) { position = p; rotation = r; }
         }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public void DetachChildren() { foreach (var c in children.ToList()) c.parent = null; }
-        public Transform root => parentTransform is null ? this : parentTransform.root;
 
         public Matrix4x4 localToWorldMatrix =>
             (parentTransform is null ? Matrix4x4.identity : parentTransform.localToWorldMatrix) * Matrix4x4.TRS(localPosition, localRotation, localScale);
@@ -51,9 +48,6 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 v) => rotation * v;
         public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
-        public Vector3 InverseTransformDirection(Vector3 v) => Quaternion.Inverse(rotation) * v;
-        public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint(p);
-        public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint(p);
 
         public void Translate(Vector3 v, Space space = Space.Self) => position += space == Space.Self ? rotation * v : v;
         public void Translate(float x, float y, float z, Space space = Space.Self) => Translate(new Vector3(x, y, z), space);
@@ -84,7 +78,6 @@ namespace UnityEngine
             get => customProjection ?? Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
             set => customProjection = value;
         }
-        public void ResetProjectionMatrix() => customProjection = null;
         /// <summary>World to camera space, where the camera looks down -z.</summary>
         public Matrix4x4 worldToCameraMatrix =>
             Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
@@ -97,6 +90,5 @@ namespace UnityEngine
             Vector3 dir = transform.rotation * local;
             return new Ray(transform.position + dir * nearClipPlane, dir);
         }
-        public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(new Vector3(p.x / Screen.width, p.y / Screen.height, 0));
     }
 }

@@ -189,7 +189,7 @@ public class CameraTests : World
     static Renderer Faded(string name, float alpha)
     {
         var go = new GameObject(name);
-        var r = go.AddComponent<MeshRenderer>();
+        var r = go.AddComponent<SkinnedMeshRenderer>();
         r.material.color = new Color(1, 1, 1, alpha);
         return r;
     }

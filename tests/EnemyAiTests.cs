@@ -33,9 +33,9 @@ public class EnemyAiTests : World
     static AnimationClip Clip(string name) => new AnimationClip { name = name };
     static float Yaw(GameObject go) => Mathf.DeltaAngle(0, go.transform.eulerAngles.y);
 
-    static StaticEnemyAI Static(GameObject player)
+    static StaticEnemyAI Static(GameObject player, GameObject enemy = null)
     {
-        var enemy = Soldier("static", Vector3.zero);
+        enemy ??= Soldier("static", Vector3.zero);
         var ai = enemy.AddComponent<StaticEnemyAI>();
         ai.model = ai.enemyForDist = enemy.transform;
         ai.playerForDist = player.transform;
@@ -53,7 +53,7 @@ public class EnemyAiTests : World
         var player = Player(new Vector3(0, 0, 4));
         var ai = Static(player);
         Host.Run(0.5f);
-        Assert.True(Mathf.Abs(Yaw(ai.gameObject)) < 5);
+        Assert.True(System.Math.Abs(Yaw(ai.gameObject)) < 5);
         Assert.Equal(1000, GameController.MAX_HEALTH);
         Assert.False(ai.animation.IsPlaying("Fire"));
 
@@ -97,7 +97,7 @@ public class EnemyAiTests : World
         ai.animation["Daying_on_back"].wrapMode = WrapMode.Loop;
         ai.animation.Play("Daying_on_back");
         Host.Run(0.5f);
-        Assert.Equal(180, Mathf.Abs(Yaw(ai.gameObject)), 1);
+        Assert.Equal(180, System.Math.Abs(Yaw(ai.gameObject)), 1);
 
         var parachute = new GameObject("chute") { tag = "parachute" };
         parachute.transform.SetParent(ai.transform);
@@ -259,11 +259,7 @@ public class EnemyAiTests : World
     {
         Player(new Vector3(50, 0, 0));
         var soldier = Soldier("patrol", Vector3.zero, 0);
-        var guard = soldier.AddComponent<StaticEnemyAI>();
-        guard.model = guard.enemyForDist = soldier.transform;
-        guard.playerForDist = GameObject.Find("player").transform;
-        guard.attackAnim = Clip("Fire");
-        guard.idleAnim = Clip("Idle");
+        var guard = Static(GameObject.Find("player"), soldier);
         guard.enabled = false;
         dynamic patrol = soldier.AddComponent(script);
         patrol.model = soldier.transform;

@@ -47,7 +47,7 @@ public class GrenadeTests : World
         float closest = float.MaxValue;
         for (int i = 0; i < 200; i++)
         {
-            closest = Mathf.Min(closest, Vector3.Distance(grenade.transform.position, thrower.targetArray[0].position));
+            closest = System.Math.Min(closest, Vector3.Distance(grenade.transform.position, thrower.targetArray[0].position));
             Host.Step();
         }
         Assert.True(closest < 0.5f);

@@ -3,18 +3,10 @@ using UnityEngine;
 /// <summary>The objects that the level scripts look up or are handed, as a level scene holds them.</summary>
 public static class Levels
 {
-    public static GameObject Inactive(string name)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
     /// <summary>A main camera with GameController, shop and an AudioSource, the character models, "player" and the panels.</summary>
     public static GameController Hud()
     {
-        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-        cam.AddComponent<Camera>();
+        var cam = MainCamera().gameObject;
         cam.AddComponent<AudioSource>();
         var hud = cam.AddComponent<GameController>();
         hud.guiSkin = Menus.Skin(30);
@@ -23,9 +15,9 @@ public static class Levels
         hud.scoreTexture = Menus.Texture("score");
         hud.bestscoreTexture = Menus.Texture("best");
         hud.aimSniper = Menus.Texture("scope");
-        hud.pausePanel = Inactive("pausePanel");
-        hud.missionfailPanel = Inactive("missionfailPanel");
-        hud.showBarrelButton = Inactive("showBarrelButton");
+        hud.pausePanel = Menus.Panel("pausePanel", false);
+        hud.missionfailPanel = Menus.Panel("missionfailPanel", false);
+        hud.showBarrelButton = Menus.Panel("showBarrelButton", false);
         var store = cam.AddComponent<shop>();
         store.skin = Menus.Skin(30, "shop ");
         store.shoptexture = Menus.Texture("shoptexture");

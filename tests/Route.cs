@@ -35,7 +35,7 @@ public sealed class Route
         patrol.fireb = Menus.Skin(30);
         patrol.guiSkin = Menus.Skin(30, "gui ");
         patrol.CheckPostClear = Menus.Texture("checkpost");
-        patrol.missionclearPanel = Levels.Inactive("missionclearPanel");
+        patrol.missionclearPanel = Menus.Panel("missionclearPanel", false);
 
         waves = new GameObject("enemies").AddComponent<enemys>();
         waves.fireb = Menus.Skin(30);
@@ -52,7 +52,7 @@ public sealed class Route
                 enemy.transform.localPosition = new Vector3(40, 0, 10 * w);
                 enemy.AddComponent<CapsuleCollider>();
             }
-            subparts[w] = Levels.Inactive("subpart" + w);
+            subparts[w] = Menus.Panel("subpart" + w, false);
         }
         waves.enemyCollection = groups;
         waves.enemyCollectionsubpart = subparts;
@@ -70,8 +70,8 @@ public sealed class Route
         route.patrol.takeAnim = new AnimationClip { name = "Standing_Aim_Idle" };
         route.patrol.MEP_F_Isle_top = new GameObject("MEP_F_Isle_top");
         route.patrol.car = new GameObject("car");
-        route.patrol.heliEnemy1 = Levels.Inactive("heli1");
-        route.patrol.heliEnemy2 = Levels.Inactive("heli2");
+        route.patrol.heliEnemy1 = Menus.Panel("heli1", false);
+        route.patrol.heliEnemy2 = Menus.Panel("heli2", false);
         route.Circles(typeof(patrolBehavior_player2));
         return route;
     }

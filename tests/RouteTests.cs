@@ -123,7 +123,7 @@ public class RouteTests : World
         Host.Reset(scene);
         var waves = new GameObject("enemies").AddComponent<enemys>();
         waves.fireb = Menus.Skin(30);
-        waves.enemyCollection = Enumerable.Range(0, 14).Select(i => Levels.Inactive("wave" + i)).ToArray();
+        waves.enemyCollection = Enumerable.Range(0, 14).Select(i => Menus.Panel("wave" + i, false)).ToArray();
         waves.enemyCollectionsubpart = waves.enemyCollection;
         PatrolBehavior.patrolPointIndex = patrolBehavior_player2.patrolPointIndex = patrolbehavior_player3.patrolPointIndex = patrolbehavior_player4.patrolPointIndex = checkpoint;
         Host.Step();

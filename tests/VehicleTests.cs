@@ -46,8 +46,8 @@ public class VehicleTests : World
         drive.player = route.player;
         drive.cam1 = route.cam;
         drive.cam2 = Camera2().GetComponent<Camera>();
-        drive.enemies1 = Levels.Inactive("enemies1");
-        drive.heli = Levels.Inactive("heli");
+        drive.enemies1 = Menus.Panel("enemies1", false);
+        drive.heli = Menus.Panel("heli", false);
         drive.carAudio = Levels.Clip("engine");
         drive.ReloadSound = Levels.Clip("reload");
         var wheel = new GameObject("wheel") { tag = "wheel" };
@@ -89,7 +89,7 @@ public class VehicleTests : World
         drive.cam1 = route.cam;
         drive.cam2 = Camera2().GetComponent<Camera>();
         drive.cam2.gameObject.SetActive(false);
-        drive.enemies1 = Levels.Inactive("enemies1");
+        drive.enemies1 = Menus.Panel("enemies1", false);
         drive.carAudio = Levels.Clip("engine");
         drive.brakeAudio = Levels.Clip("brake");
         drive.ReloadSound = Levels.Clip("reload");
