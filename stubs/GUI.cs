@@ -106,12 +106,10 @@ namespace UnityEngine
             return true;
         }
 
-        public static void Label(Rect r, string text) => Label(r, text, skin.label);
         public static void Label(Rect r, string text, GUIStyle style) => Record("Label", r, text, style);
         public static void Label(Rect r, GUIContent content, GUIStyle style) => Record("Label", r, content?.text, style);
         public static void Box(Rect r, string text, GUIStyle style) => Record("Box", r, text, style);
         public static void DrawTexture(Rect r, Texture texture) => Record("Texture", r, texture ? texture.name : "(none)", null);
-        public static bool Button(Rect r, string text) => Button(r, text, skin.button);
         public static bool Button(Rect r, string text, GUIStyle style)
         {
             Record("Button", r, text, style);
