@@ -35,9 +35,6 @@ namespace UnityEngine
         public static void DestroyObject(Object obj) => Destroy(obj, 0);
         public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
 
-        public static Object Instantiate(Object original) =>
-            Instantiate(original, ((original as GameObject)?.transform ?? ((Component)original).transform).position,
-                ((original as GameObject)?.transform ?? ((Component)original).transform).rotation);
         /// <summary>Clones the object, its children and components, named "name(Clone)", placed at position and rotation.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -99,7 +96,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && c);
         public T GetComponent<T>() where T : class => GetComponent(typeof(T)) as T;
         public Component GetComponentInChildren(Type type) => GetComponentsInChildren(type).FirstOrDefault();
-        public T GetComponentInChildren<T>() where T : class => GetComponentInChildren(typeof(T)) as T;
         /// <summary>Components of type on this object and below, skipping inactive objects (unless asked) and disabled colliders.</summary>
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
@@ -138,7 +134,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
-        public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => gameObject.GetComponentsInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class => gameObject.GetComponentsInChildren<T>(includeInactive);
 
@@ -166,7 +161,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
         public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
 
