@@ -69,7 +69,7 @@ public static class Program
         Host.Step();
         Print();
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!Host.quit && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length < 2) continue;

@@ -96,7 +96,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && c);
         public T GetComponent<T>() where T : class => GetComponent(typeof(T)) as T;
         public Component GetComponentInChildren(Type type) => GetComponentsInChildren(type).FirstOrDefault();
-        /// <summary>Components of type on this object and below, skipping inactive objects (unless asked) and disabled colliders.</summary>
+        /// <summary>Components of type on this object and below, disabled ones too, skipping inactive objects (unless asked).</summary>
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var found = new List<Component>();
@@ -108,7 +108,7 @@ namespace UnityEngine
         static void Collect(GameObject go, Type type, bool includeInactive, List<Component> found)
         {
             if (!go || (!includeInactive && !go.activeInHierarchy)) return;
-            found.AddRange(go.components.Where(c => type.IsInstanceOfType(c) && c && (includeInactive || !(c is Collider col) || col.enabled)));
+            found.AddRange(go.components.Where(c => type.IsInstanceOfType(c) && c));
             foreach (var child in go.transform.children.ToList()) Collect(child.gameObject, type, includeInactive, found);
         }
 
@@ -277,7 +277,6 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            Physics.Step();
             foreach (var mb in Live())
                 if (!mb.started)
                 {
@@ -285,6 +284,7 @@ namespace UnityEngine
                     Call(mb, "Main");
                     if (Call(mb, "Start") is IEnumerator routine) mb.StartCoroutine(routine);
                 }
+            Physics.Step();
             foreach (var mb in Live()) if (mb.started) Call(mb, "Update");
             RunInvokes();
             RunCoroutines();

@@ -89,7 +89,8 @@ namespace UnityEngine
         /// <summary>Loads the scene at the end of this frame; the caller's code after this still runs.</summary>
         public static void LoadLevel(string name) => pending = name;
         public static void LoadLevel(int index) => pending = index >= 0 && index < levels.Count ? levels[index] : "#" + index;
-        public static void Quit() => Host.quit = true;
+        /// <summary>Saves PlayerPrefs, as the engine does on quit, and records the quit.</summary>
+        public static void Quit() { PlayerPrefs.Save(); Host.quit = true; }
         public static void OpenURL(string url) => Host.urls.Add(url);
 
         internal static void FinishLoad()

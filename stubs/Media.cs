@@ -42,14 +42,14 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Starts the clip; StopAll stops every other clip, StopSameLayer those on its layer.</summary>
+        /// <summary>Starts the clip (a clip already playing is not rewound); StopAll stops every other clip, StopSameLayer those on its layer.</summary>
         public bool Play(string name, PlayMode mode = PlayMode.StopSameLayer)
         {
             AnimationState s = this[name];
             foreach (var other in states.Values)
                 if (other != s && (mode == PlayMode.StopAll || other.layer == s.layer)) other.enabled = false;
+            if (!s.enabled) s.time = 0;
             s.enabled = true;
-            s.time = 0;
             return true;
         }
         public void CrossFade(string name, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) => Play(name, mode);

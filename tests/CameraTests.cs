@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -142,10 +143,11 @@ public class CameraTests : World
     }
 
     [Fact]
-    public void Mouse_look_turns_from_the_start_rotation_only_for_the_editor_host()
+    public void Mouse_look_freezes_the_body_and_turns_from_the_start_rotation_only_for_the_editor_host()
     {
         var look = new GameObject("player").AddComponent<MouseLock>();
         look.transform.eulerAngles = new Vector3(0, 40, 0);
+        look.gameObject.AddComponent<Rigidbody>().angularVelocity = new Vector3(0, 1, 0);
         Host.MoveMouse(300, 300);
         Host.MouseButton(0, true);
         Host.Axis("Mouse X", 10);
@@ -238,5 +240,20 @@ public class CameraTests : World
         Host.Run(1.2f, frame);
         Assert.NotNull(Drawn("Label", text));
         Assert.Equal(new Color(red, green, red == 1 && green > 0 ? 0.016f : 0), GUI.color);
+    }
+
+    [Fact]
+    public void A_paused_stretch_adds_nothing_and_the_fps_window_keeps_showing_a_number()
+    {
+        new GameObject("fps").AddComponent<FPS>();
+        Host.Run(0.3f);
+        Time.timeScale = 0;
+        Host.Run(0.5f);
+        Time.timeScale = 1;
+        for (int frame = 0; frame < 50; frame++)
+        {
+            Host.Step();
+            Assert.Matches(@"^\d+\.\d FPS$", Host.drawn.Single(r => r.kind == "Label").text);
+        }
     }
 }

@@ -202,7 +202,7 @@ public class FireTests : World
     }
 
     [Fact]
-    public void Reload_button_pulses_at_zero_ammo_and_refills_the_magazine()
+    public void Reload_button_pulses_at_zero_ammo_and_refills_the_magazine_blocking_rounds_for_one_clip()
     {
         firebutton.ammo = 0;
         var widths = new HashSet<int>();
@@ -222,7 +222,9 @@ public class FireTests : World
 
         Tap();
         Assert.Equal(50, firebutton.ammo);
-        Host.Run(1);
+        Host.Run(0.5f);
+        ClickOn(Drawn("Button", "custom 14"));
+        Host.Run(0.5f);
         Tap();
         Assert.Equal(49, firebutton.ammo);
     }

@@ -58,10 +58,15 @@ public sealed class Route
         waves.enemyCollectionsubpart = subparts;
     }
 
-    /// <summary>Turns off the colliders of enemies in a wave, as kills do.</summary>
+    /// <summary>Kills enemies in a wave as firebutton does (collider off, then Destroy), and runs the frame at whose end they go.</summary>
     public void Kill(int wave, int count = int.MaxValue)
     {
-        foreach (var c in groups[wave].GetComponentsInChildren<CapsuleCollider>().Take(count)) c.enabled = false;
+        foreach (var c in groups[wave].GetComponentsInChildren<CapsuleCollider>(true).Take(count))
+        {
+            c.enabled = false;
+            UnityEngine.Object.Destroy(c.gameObject);
+        }
+        Host.Step();
     }
 
     public static Route Scene2()

@@ -95,6 +95,9 @@ public class RouteTests : World
         Route route = Scene1();
         Host.Step();
         Assert.Equal(10, enemys.totalenemies);
+        route.groups[0].GetComponentsInChildren<CapsuleCollider>()[0].enabled = false;
+        Host.Step();
+        Assert.False(route.subparts[0].activeSelf);
         route.Kill(0, 1);
         Host.Step();
         Assert.True(route.subparts[0].activeSelf);
@@ -144,6 +147,9 @@ public class RouteTests : World
         Assert.False(enemys.showLevelClearMessage);
         crate.GetComponent<BoxCollider>().enabled = false;
         Host.Step();
+        Assert.False(enemys.showLevelClearMessage);
+        Object.Destroy(crate);
+        Host.Run(0.04f);
         Assert.True(enemys.showLevelClearMessage);
 
         Host.Reset("scene4");
@@ -287,5 +293,11 @@ public class RouteTests : World
         Host.Step();
         Assert.True(route.patrol.missionclearPanel.activeSelf);
         Assert.True(GameController.levelclear);
+        var errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
+        try { Host.Run(2); }
+        finally { System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true }); }
+        Assert.Equal("", errors.ToString());
+        Assert.False(GameController.LevelClearMessage);
     }
 }

@@ -107,9 +107,11 @@ public class StartupTests : World
         PlayerPrefs.SetInt("HighScore", 900);
         PlayerPrefs.SetInt("Target", 55);
         PlayerPrefs.SetInt("Timer", 60);
+        PlayerPrefs.Save();
         Open();
         ClickOn(Drawn("Button", "quit"));
         Assert.True(Host.quit);
+        Host.Reset();
         Assert.False(PlayerPrefs.HasKey("Timer"));
         Assert.Equal(2, PlayerPrefs.GetInt("Level"));
         Assert.Equal(120, PlayerPrefs.GetInt("LevelEndScore"));
@@ -122,10 +124,12 @@ public class StartupTests : World
     {
         PlayerPrefs.SetInt("Level", 4);
         PlayerPrefs.SetInt("Timer", 60);
+        PlayerPrefs.Save();
         Open();
         Host.HoldKey(KeyCode.Escape);
         Host.Step();
         Assert.True(Host.quit);
+        Host.Reset();
         Assert.False(PlayerPrefs.HasKey("Timer"));
         Assert.Equal(4, PlayerPrefs.GetInt("Level"));
     }

@@ -53,7 +53,7 @@ void Update()
 {
 	// Adds an instant rate of timeScale over deltaTime. With timeScale 0 the frame adds 0 and
 	// lowers the average.
-	accum+=Time.timeScale/Time.deltaTime;
+	accum+=(Time.timeScale==0)?0:Time.timeScale/Time.deltaTime;
 	++frames;
 }
 void OnGUI ()

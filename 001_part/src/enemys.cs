@@ -260,9 +260,10 @@ if(Application.loadedLevelName == "scene4")
 
 public void setEnemyStatus()
 {
-	// The wave at the current index is switched on, and the level-clear flags are cleared
-	// together.
-	enemyCollection[EnemyCollectionActive].SetActive(true);
+	// The wave at the current index, if one is left, is switched on, and the level-clear flags
+	// are cleared together.
+	if(EnemyCollectionActive < enemyCollection.Length)
+		enemyCollection[EnemyCollectionActive].SetActive(true);
 	enemyactivestatus = true;
 	showLevelClearMessage = false;
 	GameController.LevelClearMessage = false;
