@@ -294,9 +294,10 @@ public class RouteTests : World
         Assert.True(route.patrol.missionclearPanel.activeSelf);
         Assert.True(GameController.levelclear);
         var errors = new System.IO.StringWriter();
+        var stderr = System.Console.Error;
         System.Console.SetError(errors);
         try { Host.Run(2); }
-        finally { System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true }); }
+        finally { System.Console.SetError(stderr); }
         Assert.Equal("", errors.ToString());
         Assert.False(GameController.LevelClearMessage);
     }
