@@ -293,12 +293,16 @@ public class RouteTests : World
         Host.Step();
         Assert.True(route.patrol.missionclearPanel.activeSelf);
         Assert.True(GameController.levelclear);
+        Vector3 stopped = route.player.transform.position;
         var errors = new System.IO.StringWriter();
         var stderr = System.Console.Error;
         System.Console.SetError(errors);
         try { Host.Run(2); }
         finally { System.Console.SetError(stderr); }
         Assert.Equal("", errors.ToString());
-        Assert.False(GameController.LevelClearMessage);
+        Assert.Equal(13, patrolbehavior_player4.patrolPointIndex);
+        Assert.Equal(stopped, route.player.transform.position);
+        Assert.True(enemys.showLevelClearMessage);
+        Assert.True(GameController.LevelClearMessage);
     }
 }

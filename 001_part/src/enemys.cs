@@ -260,10 +260,11 @@ if(Application.loadedLevelName == "scene4")
 
 public void setEnemyStatus()
 {
-	// The wave at the current index, if one is left, is switched on, and the level-clear flags
-	// are cleared together.
-	if(EnemyCollectionActive < enemyCollection.Length)
-		enemyCollection[EnemyCollectionActive].SetActive(true);
+	// The wave at the current index is switched on, and the level-clear flags are cleared
+	// together. After the last wave nothing is left, so the level clear stays up.
+	if(EnemyCollectionActive >= enemyCollection.Length)
+		return;
+	enemyCollection[EnemyCollectionActive].SetActive(true);
 	enemyactivestatus = true;
 	showLevelClearMessage = false;
 	GameController.LevelClearMessage = false;
