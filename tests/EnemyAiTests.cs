@@ -258,19 +258,24 @@ public class EnemyAiTests : World
     public void Patrolling_enemies_hand_over_to_the_static_AI_at_each_stop_until_a_grenade_moves_them(System.Type script)
     {
         Player(new Vector3(50, 0, 0));
-        var soldier = Soldier("patrol", Vector3.zero, 0);
-        var guard = Static(GameObject.Find("player"), soldier);
-        guard.enabled = false;
-        dynamic patrol = soldier.AddComponent(script);
-        patrol.model = soldier.transform;
-        patrol.patrolPoints = new[] { new GameObject("p0").transform, new GameObject("p1").transform };
-        patrol.patrolPoints[0].position = new Vector3(0, 0, 4);
-        patrol.patrolPoints[1].position = new Vector3(0, 0, -4);
-        patrol.patrolWalkAnimationList = new[] { Clip("Walk") };
-        patrol.runAnim = Clip("Run");
-        patrol.moveAnim = Clip("Move");
-        patrol.attackAnim = Clip("Fire");
-        patrol.idleAnim = Clip("Idle");
+        (GameObject, StaticEnemyAI) Patrol(float x, params float[] stops)
+        {
+            var soldier = Soldier("patrol", new Vector3(x, 0, 0), 0);
+            var guard = Static(GameObject.Find("player"), soldier);
+            guard.enabled = false;
+            dynamic patrol = soldier.AddComponent(script);
+            patrol.model = soldier.transform;
+            patrol.patrolPoints = System.Array.ConvertAll(stops, z => new GameObject("p").transform);
+            for (int i = 0; i < stops.Length; i++) patrol.patrolPoints[i].position = new Vector3(x, 0, stops[i]);
+            patrol.patrolWalkAnimationList = new[] { Clip("Walk") };
+            patrol.runAnim = Clip("Run");
+            patrol.moveAnim = Clip("Move");
+            patrol.attackAnim = Clip("Fire");
+            patrol.idleAnim = Clip("Idle");
+            return (soldier, guard);
+        }
+        var (soldier, guard) = Patrol(0, 4, -4);
+        var (other, _) = Patrol(-10, 4, 0, 8);
         Host.Run(1.1f);
         Assert.True(guard.enabled);
         Vector3 stop = soldier.transform.position;
@@ -279,10 +284,13 @@ public class EnemyAiTests : World
 
         if (script == typeof(patrolEnemies)) destroyGranadenew.moveEnemyForward = true; else destroyGranadenew.moveEnemyForward2 = true;
         Host.Step();
-        Assert.False(destroyGranadenew.moveEnemyForward || destroyGranadenew.moveEnemyForward2);
-        Assert.True(soldier.animation.IsPlaying("Move"));
+        Assert.True(soldier.animation.IsPlaying("Move") && other.animation.IsPlaying("Move"));
         Host.Run(0.5f);
         Assert.True(soldier.transform.position.z < stop.z - 1);
+        Host.Run(2);
+        Assert.False(destroyGranadenew.moveEnemyForward || destroyGranadenew.moveEnemyForward2);
+        Assert.Equal(-4, soldier.transform.position.z, 0);
+        Assert.Equal(0, other.transform.position.z, 0);
     }
 
     [Theory]

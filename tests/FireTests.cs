@@ -70,13 +70,15 @@ public class FireTests : World
     }
 
     [Fact]
-    public void Two_body_hits_kill_counted_on_one_life_shared_by_all_enemies()
+    public void Two_body_hits_on_the_same_enemy_kill_it_as_each_enemy_keeps_its_own_count()
     {
         var first = Levels.Enemy("Enemy1a", "rifleenemy", new Vector3(0, 0, 10));
         Tap();
         Assert.True(first.collider.enabled);
         first.transform.position = new Vector3(50, 0, 10);
         var second = Levels.Enemy("Enemy1b", "rifleenemy2", new Vector3(0, 0, 10));
+        Tap();
+        Assert.True(second.collider.enabled);
         Tap();
         Assert.False(second.collider.enabled);
         Assert.True(second.animation.IsPlaying("Daying_on_back"));
@@ -86,10 +88,13 @@ public class FireTests : World
         Assert.Equal(1, enemys.enemycount);
         Host.Run(0.6f);
         Assert.False(second);
+        first.transform.position = new Vector3(0, 0, 10);
+        Tap();
+        Assert.False(first.collider.enabled);
     }
 
     [Fact]
-    public void Kills_within_the_count_delay_count_once()
+    public void Kills_within_the_count_delay_each_count()
     {
         var first = Levels.Enemy("Enemy1a", "Hillrifleenemy", new Vector3(0, 0, 10));
         first.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -102,7 +107,7 @@ public class FireTests : World
         Tap();
         Assert.True(second.animation.IsPlaying("MG_Die_on_back"));
         Host.Run(1);
-        Assert.Equal(1, enemys.enemycount);
+        Assert.Equal(2, enemys.enemycount);
     }
 
     [Fact]
@@ -153,12 +158,16 @@ public class FireTests : World
     [Fact]
     public void Two_hits_destroy_a_helicopter_with_an_explosion()
     {
+        var other = Levels.Enemy("heli", "HeliEffct", new Vector3(0, 0, 10));
+        Tap();
+        other.transform.position = new Vector3(50, 0, 10);
         var heli = Levels.Enemy("heli", "HeliEffct", new Vector3(0, 0, 10));
         Tap();
         Assert.True(heli);
         Assert.Contains("explosion", Host.sounds);
         Tap();
         Assert.False(heli);
+        Assert.True(other);
     }
 
     [Theory]

@@ -54,16 +54,18 @@ public class StartupTests : World
     }
 
     [Fact]
-    public void New_game_sits_in_the_upper_slot_beside_continue_after_a_saved_score()
+    public void New_game_sits_below_continue_after_a_saved_score_and_clears_the_bonuses()
     {
         PlayerPrefs.SetInt("LevelEndScore", 300);
         PlayerPrefs.SetInt("Timer", 150);
+        foreach (var flag in new[] { "isShield", "isBomb", "isBonus" }) PlayerPrefs.SetInt(flag, 1);
         Open();
         GUIRecord newGame = Drawn("Button", "new game"), resume = Drawn("Button", "continue");
-        Assert.True(newGame.rect.y < resume.rect.y);
+        Assert.True(newGame.rect.y > resume.rect.yMax);
         Host.Click(newGame.rect.center.x, newGame.rect.y + 5);
         Host.Step();
         Assert.Equal(0, PlayerPrefs.GetInt("LevelEndScore"));
+        Assert.Equal(0, PlayerPrefs.GetInt("isShield") + PlayerPrefs.GetInt("isBomb") + PlayerPrefs.GetInt("isBonus"));
         Assert.Equal(80, PlayerPrefs.GetInt("Target"));
         Assert.Equal(new[] { "Main" }, Host.loads);
     }

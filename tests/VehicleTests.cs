@@ -55,11 +55,11 @@ public class VehicleTests : World
         Marker("pt1", "pt1", new Vector3(0, 0, 20));
         Host.Step();
         Assert.False(route.player.activeSelf);
-        Assert.Equal(0.16f, car.transform.position.z, 3);
+        Assert.Equal(0.08f, car.transform.position.z, 3);
         Assert.Equal(4 * 0.02f / 2 * 57.29578f, wheel.transform.eulerAngles.x, 2);
-        Assert.Equal(new[] { "engine", "engine" }, Host.sounds);
 
-        Until(() => car.audio.volume == 0, 5);
+        Until(() => car.audio.volume == 0, 6);
+        Assert.Equal(new[] { "engine" }, Host.sounds);
         float stop = car.transform.position.z;
         Assert.InRange(stop, 18.5f, 19.2f);
         Assert.Equal(2, Until(() => route.player.activeSelf), 1);

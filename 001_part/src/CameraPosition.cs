@@ -35,8 +35,9 @@ public class CameraPosition : MonoBehaviour {
 		targetDir = -transform.forward;
 		//rayback cast
 		RaycastHit hit;
-		// Rays start 0.3 units above the pivot. When a ray hits nothing its distance keeps the
-		// last value, so a field can stay stale after an obstacle leaves.
+		// Rays start 0.3 units above the pivot. A ray that hits nothing leaves its distance at
+		// infinity, as nothing is close on that side.
+		hitDistBack = hitDistRight = hitDistLeft = hitDistRightBack = hitDistLeftBack = Mathf.Infinity;
 		if(Physics.Raycast(transform.position + new Vector3(0,0.3f,0), targetDir, out hit)) 
 		{
 			var incomingVec = (hit.point - transform.position);
@@ -112,6 +113,7 @@ public class CameraPosition : MonoBehaviour {
 			if(!(gameObject.transform.localPosition.z>= -1.74f))
 			{
 				movefwd=true;
+				movebwd=false;
 			}
 				
 		}
@@ -120,10 +122,10 @@ public class CameraPosition : MonoBehaviour {
 				if(!(gameObject.transform.localPosition.z<= -2.780322f))
 				{
 				 movebwd=true;
+				 movefwd=false;
 				}
 			}
-		// movefwd and movebwd are never reset, so once both are set, both lerps run each frame and
-		// pull z toward opposite ends.
+		// Setting one movement flag clears the other, so only one lerp runs at a time.
 		if(movefwd)
 		{
 			// Moves z a fraction deltaTime of the remaining gap each frame. At 60 fps that is

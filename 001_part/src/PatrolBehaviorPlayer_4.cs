@@ -488,8 +488,8 @@ public class patrolbehavior_player4 : MonoBehaviour {
 			Invoke("showtextfalse",1.5f);	
 		}	
 		
-		// Checkpoints 0 to 12 each show praise only while health is above 0; the final checkpoint
-		// below has no health test. The else chains only to the index-12 block.
+		// Checkpoints 0 to 12 each show praise only while health is above 0, and the final
+		// checkpoint's clear needs it too. The else chains only to the index-12 block.
 		if((enemys.showLevelClearMessage) && (patrolPointIndex == 0) && (GameController.MAX_HEALTH  > 0))
 		{	
 			GameController.showfirebtn = false;	
@@ -648,7 +648,7 @@ public class patrolbehavior_player4 : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width*0.4f,Screen.height*0.6f,Screen.width*0.34f, Screen.height*0.41f ), "Continue ahead !!!" ,fireb.customStyles[2]); 
 		}			
 		
-		else if((enemys.showLevelClearMessage) && (patrolPointIndex == 13))
+		else if((enemys.showLevelClearMessage) && (patrolPointIndex == 13) && (GameController.MAX_HEALTH  > 0))
 		{	
 			GameController.levelclear = true;
 			GameController.notshowhealth = true;

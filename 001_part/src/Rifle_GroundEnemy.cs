@@ -271,7 +271,7 @@ public class Rifle_GroundEnemy : MonoBehaviour
 							{
 								if (!model.animation.IsPlaying("Daying_lying"))
 								{
-									if (!model.animation.IsPlaying("MG_Die_belly"))
+									if (!model.animation.IsPlaying("MG_Die_belly") && !model.animation.IsPlaying("MG_Die_squat") && !model.animation.IsPlaying("Die"))
 									{
 										GameObject muzzelClone = (GameObject)Instantiate(muzzelFlash, muzzelFlashPosition.transform.position,
 															muzzelFlashPosition.transform.rotation);

@@ -109,7 +109,7 @@ public class Startup: MonoBehaviour {
 		GUI.Label(new Rect(0,43,buttonWidth,40),"Target : 80",textStyle);
 		}
 	
-		// Continue only appears once a level has ended with a score. Otherwise New Game takes the
+		// Continue only appears once a level has ended with a score. New Game always takes the
 		// lower slot.
 		if(levelEndScore>0)
 		{
@@ -126,16 +126,16 @@ public class Startup: MonoBehaviour {
 			PlayerPrefs.SetInt("Score",levelEndScore);
 			Application.LoadLevel("Main");
 		}		
-		if (GUI.Button(new Rect(0, buttonHeight + 0, buttonWidth, buttonHeight),string.Empty, startgameStyle)) {
+		if (GUI.Button(new Rect(0, buttonHeight + 95, buttonWidth, buttonHeight),string.Empty, startgameStyle)) {
 			set_target();
 			PlayerPrefs.SetInt("Score",0);
 			PlayerPrefs.SetInt("Level",1);
 			PlayerPrefs.SetInt("LevelEndScore",0);
 			PlayerPrefs.SetInt("Target",PlayerPrefs.GetInt("Target"));
 			PlayerPrefs.SetInt("TimeLimit",PlayerPrefs.GetInt("Timer"));
-			PlayerPrefs.GetInt("isBomb",0);
-			PlayerPrefs.GetInt("isShield",0);
-			PlayerPrefs.GetInt("isBonus",0);
+			PlayerPrefs.SetInt("isBomb",0);
+			PlayerPrefs.SetInt("isShield",0);
+			PlayerPrefs.SetInt("isBonus",0);
 			Application.LoadLevel("Main");
 		}
 		}
@@ -149,9 +149,9 @@ public class Startup: MonoBehaviour {
 			PlayerPrefs.SetInt("LevelEndScore",0);
 			PlayerPrefs.SetInt("Target",PlayerPrefs.GetInt("Target"));
 			PlayerPrefs.SetInt("TimeLimit",PlayerPrefs.GetInt("Timer"));
-			PlayerPrefs.GetInt("isBomb",0);
-			PlayerPrefs.GetInt("isShield",0);
-			PlayerPrefs.GetInt("isBonus",0);
+			PlayerPrefs.SetInt("isBomb",0);
+			PlayerPrefs.SetInt("isShield",0);
+			PlayerPrefs.SetInt("isBonus",0);
 			Application.LoadLevel("Main");
 		}
 

@@ -161,8 +161,9 @@ public class StaticEnemyAI : MonoBehaviour
 						// hit is the player.
 						startAttack = true;
 
-						// Blood spawns only when health lands exactly on 0 after the subtraction.
-						if (GameController.MAX_HEALTH == 0)
+						// Blood spawns on the step that takes health to 0 or below; damage stops
+						// after that.
+						if (GameController.MAX_HEALTH <= 0)
 						{
 							bloodEffect = Instantiate(prefebBlood, hit.point, transform.rotation) as GameObject;
 							Destroy(bloodEffect, .8f);
@@ -341,7 +342,7 @@ public class StaticEnemyAI : MonoBehaviour
 	{
 		// No attack while dying or while playing "hit1".
 		if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_on_back") ||
-			model.animation.IsPlaying("MG_Die_on_back") || model.animation.IsPlaying("hit1") ||
+			model.animation.IsPlaying("MG_Die_on_back") || model.animation.IsPlaying("MG_Die_on_belt") || model.animation.IsPlaying("hit1") ||
 	 model.animation.IsPlaying("Daying_squat") || model.animation.IsPlaying("Daying_lying"))
 			return;
 

@@ -63,7 +63,7 @@ public class destroyGranadenew : MonoBehaviour
         if (hit.gameObject.tag == "grenadehitpoint")
         {
          
-            Physics.IgnoreCollision(gameObject.collider, collider);
+            Physics.IgnoreCollision(hit.collider, collider);
 
             print(hit.gameObject.name);
             
@@ -81,9 +81,8 @@ public class destroyGranadenew : MonoBehaviour
             audio.PlayOneShot(grenadeSound);
 
             Invoke("enemyDeath1", 0);
-            // Removes one object with this clone name after 4 s. With several grenades out, which
-            // one is removed is not fixed.
-            Destroy(GameObject.Find("Grenade 1(Clone)"),4);
+            // Removes this grenade after 4 s.
+            Destroy(gameObject,4);
         }
     }
 

@@ -30,7 +30,7 @@ public class distance : MonoBehaviour
 			entered = true;
 
 			model.animation["Reload_standing"].layer = 30;
-			if (!model.animation.IsPlaying("Daying_on_belt") || !model.animation.IsPlaying("Daying_on_back"))
+			if (!model.animation.IsPlaying("Daying_on_belt") && !model.animation.IsPlaying("Daying_on_back"))
 			{					
 				model.animation.Play("Reload_standing");
 				model.transform.rigidbody.constraints = RigidbodyConstraints.FreezeAll;

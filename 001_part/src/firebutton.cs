@@ -20,6 +20,8 @@ public class firebutton : MonoBehaviour
 	private GameObject muzzleEffect;	
 	private int enemyLife=2;
 	private int heliLife=2;
+	private Collider lastHit;
+	private System.Collections.Generic.Dictionary<Collider,(int,int)> hitsLeft = new System.Collections.Generic.Dictionary<Collider,(int,int)>();
 	public static bool fireClicked;
 	
 	public AudioClip FireSound;
@@ -155,8 +157,9 @@ public class firebutton : MonoBehaviour
 	            }
 	        }
 	        // A finger held on the button gives auto-fire. While no Shoot is pending, one more is
-	        // queued 0.2 s ahead, which comes to about five rounds a second.
-	        if(rect.Contains(Input.GetTouch(i).position) && !IsInvoking("Shoot"))
+	        // queued 0.2 s ahead, which comes to about five rounds a second. The press's own frame
+	        // queues none, since its round was taken above, and neither does the lift.
+	        if(rect.Contains(Input.GetTouch(i).position) && touch.phase != TouchPhase.Began && touch.phase != TouchPhase.Ended && !IsInvoking("Shoot"))
 			{
 				checkhitmul = false;
 				Invoke("Shoot",0.2f);
@@ -193,8 +196,9 @@ public class firebutton : MonoBehaviour
 			GUI.Label(new Rect(Screen.width*0.71f,Screen.height*0.02f,Screen.width*0.14f,Screen.height*0.21f), string.Empty+grenadeno+"/3",fireb.customStyles[1]);				
 			/**************Reload***************/
 			if(ammo < 1){
-				// This counts down only while the magazine is empty. It is measured in OnGUI
-				// calls, not in frames.
+				// This counts down only while the magazine is empty, once a frame on the repaint
+				// pass.
+				if(Event.current.type == EventType.Repaint)
 				myTimer -= Time.deltaTime;
 				
 				// istry chooses between two rectangles for the same reload button, a 0.12 and a
@@ -240,15 +244,15 @@ public class firebutton : MonoBehaviour
 			}
 			if(magazines == 4)
 			{
-				PlayerPrefs.SetString ("FreeGrenadesGained", "True");
+				PlayerPrefs.SetString ("FreemagazinessGained", "True");
 				PlayerPrefs.Save ();
 			}
 		}
 		if(!GameController.showfirebtn)
 			return;
-		// The first button uses the static grenadeno. The purchased branch below draws at the same
-		// rectangle from the saved count, so both can be drawn at once.
-		if(showGrenadebtn && grenadeno > 0)
+		// The first button uses the static grenadeno until grenades are purchased; after that only
+		// the purchased branch below, at the same rectangle, takes the click.
+		if(showGrenadebtn && grenadeno > 0 && PlayerPrefs.GetString("grenadePurchased") != "True")
 		{
 			if(GUI.Button(new Rect(Screen.width*0.02f,Screen.height*0.6f,Screen.width*0.1f,Screen.width*0.1f),string.Empty,fireb.customStyles[14]))
 			{
@@ -395,6 +399,14 @@ public class firebutton : MonoBehaviour
 				
 				if(Physics.Raycast(ray,out hit,200))
 				{
+					// enemyLife and heliLife count the hits on one target. When another collider is
+					// hit, the last target's counts are put away and this one's taken up (2 if new).
+					if(hit.collider != lastHit)
+					{
+						if(lastHit) hitsLeft[lastHit] = (enemyLife, heliLife);
+						lastHit = hit.collider;
+						(enemyLife, heliLife) = hitsLeft.TryGetValue(lastHit, out var left) ? left : (2, 2);
+					}
 					Vector3 position1=cube.transform.position;
 					Debug.DrawLine (position1,hit.point,Color.blue);
 					
@@ -402,8 +414,7 @@ public class firebutton : MonoBehaviour
 						audio.PlayOneShot(playerhitenemy);
 						bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
 						Destroy(bloodEffect,1.2f);	
-						// enemyLife is one counter shared by every enemy, not kept per target. Any
-						// two body hits bring it to zero, and it goes back to 2 only on a kill.
+						// Two body hits on the same target bring its enemyLife to zero.
 						enemyLife--;
 						if(enemyLife == 0)
 						{
@@ -416,9 +427,7 @@ public class firebutton : MonoBehaviour
 	           		        	hit.transform.rigidbody.constraints = RigidbodyConstraints.None;			
 	           		         	hit.collider.gameObject.animation["Daying_on_belt"].layer = 12;
 	           		         	hit.collider.gameObject.animation.Play("Daying_on_belt",PlayMode.StopAll);
-	           		         	// The kill is counted after a delay. enemycounter cancels every
-	           		         	// pending call of itself, so kills made within that delay add only
-	           		         	// one to the count.
+	           		         	// The kill is counted after a delay.
 	           		         	Invoke("enemycounter",0.5f);
 			   		         	Destroy(hit.collider.gameObject,2.7f);
 							}else if(hit.collider.gameObject.name == "Enemy1b"){
@@ -427,7 +436,6 @@ public class firebutton : MonoBehaviour
 								Invoke("enemycounter",0.5f);
 								Destroy(hit.collider.gameObject,1f);
 							}
-							// The shared hit counter goes back to 2 only after a kill.
 							enemyLife=2;
 							
 						}
@@ -491,8 +499,9 @@ public class firebutton : MonoBehaviour
 	           			enemyLife--;
 					    if(enemyLife ==0)
 						{
-							// Unlike soldier1, this branch leaves the collider enabled while the
-							// death plays.
+							// As for soldier1, the collider goes off so the dying body takes no more
+							// hits.
+							hit.collider.enabled = false;
 							if(hit.collider.gameObject.name == "enemy"){
 	           		         	enemyRagdoll=(GameObject)Instantiate(ragdollPrefab,hit.collider.transform.position, hit.collider.transform.rotation);
 	           		         	hit.collider.gameObject.SetActive(false);
@@ -698,8 +707,7 @@ public class firebutton : MonoBehaviour
 						AudioSource.PlayClipAtPoint(explosionSound,cam.transform.position);
 		                explosionHeliEffect=(GameObject)Instantiate(explosionHeli,hit.point,transform.rotation);
 		                Destroy(explosionHeliEffect,0.5f);
-		                // heliLife is also shared across all helicopters. Two hits on helicopters
-		                // destroy the one hit second.
+		                // Two hits on the same helicopter destroy it.
 		                heliLife--;
 		                if(heliLife ==0)
 						{
@@ -852,14 +860,11 @@ public class firebutton : MonoBehaviour
    }
    
    /// <summary>
-   /// Cancelling here drops any other pending enemycounter calls, so kills in close succession are
-   /// counted once.
+   /// Each kill queues one call, so kills in close succession are each counted.
    /// </summary>
    public virtual void enemycounter ()
    {
    		enemys.enemycount++;
-   		
-   		CancelInvoke("enemycounter");
    }
 
    public virtual void reset ()

@@ -13,6 +13,7 @@ public AudioClip enemyAttack1;
 public AudioClip enemyAttack2;
 
 private float tempspeed;
+private RigidbodyConstraints tempconstraints;
 public float localSpeed = 9;
 
 private bool isEnemyHit;
@@ -36,6 +37,7 @@ private float ydec;
     {
 	
 	tempspeed = localSpeed;
+	tempconstraints = rigidbody.constraints;
 	animationValue = 0;
     }
     
@@ -71,12 +73,18 @@ private float ydec;
 		// player is out of range.
 		localSpeed = 0;
 		Attack();
-		// Freezing every axis pins the body while attacking, and nothing in the code shown
-		// releases these constraints.
+		// Freezing every axis pins the body while attacking; the else branch gives back the
+		// constraints from Start.
 		rigidbody.constraints = (RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ);
 	}  
 	else
+	{
 		localSpeed = tempspeed;
+		rigidbody.constraints = tempconstraints;
+		// Out of range the shots stop, and the next attack starts them again.
+		CancelInvoke("Anim");
+		isAttackAnimationStart = false;
+	}
 	
     }
     
@@ -103,8 +111,7 @@ private float ydec;
               animator.SetInteger("PlayerStatus",animationValue1);
               if (isAttackAnimationStart == false) 
               {
-                  // isAttackAnimationStart is never cleared, so once started the shot keeps
-                  // repeating every 0.5 seconds even after the player leaves range.
+                  // The shot repeats every 0.5 seconds until the player leaves range.
                   InvokeRepeating("Anim", 0f, 0.5f);
                   isAttackAnimationStart = true;
              }

@@ -31,6 +31,8 @@ else
 	PlayerPrefs.SetString("SoundOn","True");
 	AudioListener.volume = 1.0f;
 	}
+// The engine sound starts once, as the jeep's does.
+audio.PlayOneShot(carAudio, 2.0f);
 }
 
 void Update ()
@@ -39,15 +41,11 @@ void Update ()
   // wheels.
   wheels = GameObject.FindGameObjectsWithTag("wheel");       
   
-  
+  // The vehicle moves once a frame at its speed; the loop below only turns the wheels.
+  transform.Translate(0, 0, Time.deltaTime * speed);
   for ( int i = 0; i < wheels.Length; i++ )
   {
 
-// This runs once per wheel, so the vehicle moves speed times the wheel count per second and
-// restarts the engine sound each frame.
-transform.Translate(0, 0, Time.deltaTime * speed);
- audio.PlayOneShot(carAudio, 2.0f);
-  	
 var speedValue = speed * Time.deltaTime; 
 var rotationValue = speedValue / wheelRadius; 
 // Example: 4 per second over 0.02 s gives 0.08 units, and 0.08 / 2 = 0.04 rad, about 2.29 degrees.
@@ -64,8 +62,7 @@ void OnTriggerEnter(Collider collider)
 {
   if (collider.gameObject.tag == "pt1") 
   {
-  // Only the volume is cut, so the engine sound above keeps being triggered silently while speed
-  // is 0.
+  // Only the volume is cut; this silences the engine sound started in Start.
   audio.volume = 0;
   	speed =0;
   	Invoke("setActiveplayer", 2.0f);

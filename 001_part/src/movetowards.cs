@@ -121,9 +121,8 @@ public class movetowards : MonoBehaviour
 		Destroy(explosioneffect, 5.0f);
 		audio.PlayOneShot(explosionsound);
 		
-		// This finds the first object named "Rocket(Clone)" in the scene, which is not necessarily
-		// this rocket when several are in flight, and destroys it after 4 seconds.
-		Destroy(GameObject.Find("Rocket(Clone)"), 4);
+		// This rocket is destroyed 4 seconds after it hits.
+		Destroy(gameObject, 4);
 		
 		//enemy objects
 		i1 = 0;

@@ -405,8 +405,8 @@ public class patrolBehavior_player2 : MonoBehaviour
 		
 		
 		
-		// The last checkpoint has no health check, unlike the others.
-		if (enemys.showLevelClearMessage && patrolPointIndex == 4) {
+		// The last checkpoint, like the others, shows nothing once health is gone.
+		if (enemys.showLevelClearMessage && patrolPointIndex == 4 && GameController.MAX_HEALTH > 0) {
 			GameController.notshowhealth=true;
 			GameController.levelclear=true;
 			GameController.showfirebtn = false;

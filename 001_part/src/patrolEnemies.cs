@@ -14,7 +14,7 @@ public class patrolEnemies : MonoBehaviour
 	public float delayAtPatrolPointMax = 5f;
 	private PatrolBehaviorStateEnemy patrolBehaviorState;
 	[System.NonSerialized]
-	public static int patrolPointIndex = 0;
+	public int patrolPointIndex = 0;
 	private float timeToWaitBeforeNextMove = -1f;
 	public Transform model;
 	public Transform player;
@@ -69,6 +69,14 @@ public class patrolEnemies : MonoBehaviour
 	
 	public virtual void Anim()
 	{
+		// Once the attack clip has stopped (a death or the next move), the flashes stop, and the
+		// next attack starts them again.
+		if (!model.animation.IsPlaying(attackAnim.name))
+		{
+			CancelInvoke("Anim");
+			isAttackAnimationStart = false;
+			return;
+		}
 		GameObject muzzelObj = (GameObject)Instantiate(muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
 		Destroy(muzzelObj, 0.07f);
 	}
@@ -122,15 +130,15 @@ public class patrolEnemies : MonoBehaviour
 		// Firing is left to StaticEnemyAI once the enemy stops at a point.
 		enemyAI.enabled = true;
 		model.animation.Stop (runAnim.name);
+		// Consumes the move signal on arrival, so this stop waits for a new one while every enemy
+		// that was waiting has already moved on.
+		destroyGranadenew.moveEnemyForward = false;
 		
 	}
 	
 	public virtual void PlayRandomCrouchAnimation()
 	{
 		animation.CrossFade (moveAnim.name, 0.2f, PlayMode.StopAll);
-		
-		// Consumes the move signal so the next stop waits for a new one.
-		destroyGranadenew.moveEnemyForward = false;
 	}
 	
 	

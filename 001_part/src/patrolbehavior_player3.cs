@@ -315,7 +315,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 			GUI.Label (new Rect (Screen.width * .4f, Screen.height * .4f, Screen.width * .34f, Screen.height * .41f), "Impressive", fireb.customStyles [2]);
 			GUI.Label (new Rect (Screen.width * .4f, Screen.height * .6f, Screen.width * .34f, Screen.height * .41f), "Continue ahead !!!", fireb.customStyles [2]);
 		}
-		if (enemys.showLevelClearMessage == true && patrolPointIndex == 4) {
+		if (enemys.showLevelClearMessage == true && patrolPointIndex == 4 && !(GameController.MAX_HEALTH <= 0)) {
 			GameController.notshowhealth = true;
 			GameController.levelclear = true;
 			GameController.showfirebtn = false;

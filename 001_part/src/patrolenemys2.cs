@@ -33,7 +33,7 @@ public class patrolenemys2 : MonoBehaviour {
 	private PatrolBehaviorStateEnemy2 patrolBehaviorState;
 	
 	/// Index of the currently chosen patroll point.
-	public static int patrolPointIndex;
+	public int patrolPointIndex;
 	public static int enemyActivationDistance = 60;
 
 	
@@ -133,12 +133,13 @@ if (model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("
 		enemyAI=GetComponent<StaticEnemyAI>();
 		enemyAI.enabled=true;
 		model.animation.Stop(runAnim.name);
+		// Clears the shared go-ahead flag on arrival, so this waypoint needs a fresh signal while
+		// every enemy that was waiting has already moved on.
+		destroyGranadenew.moveEnemyForward2=false;
 	}
 	
 	public virtual void PlayRandomCrouchAnimation (){
 		GetComponent<Animation>().CrossFade(moveAnim.name, 0.2f,PlayMode.StopAll);
-		// Clears the shared go-ahead flag so the next waypoint needs a fresh signal.
-		destroyGranadenew.moveEnemyForward2=false;
 	
 	}
 	

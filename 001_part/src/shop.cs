@@ -65,7 +65,7 @@ Rect smallbackRect;
 		barrelCount = 0;
 		HealthPrice = 5000;
 		grenadePrice1 = 3000;
-		healthCount = 0;
+		healthCount = PlayerPrefs.GetInt("myhealthCount");
 		grenadeCount = 0;
 		showBarrel = true;
 		showShop = true;		
@@ -181,10 +181,9 @@ void OnGUI(){
 						    		remainingScore = GameController.score;
 									PlayerPrefs.SetInt("remaining",remainingScore);
 									PlayerPrefs.Save();
+									// healthCount starts from the saved count in Start, so this
+									// adds to the purchases of earlier sessions.
 									healthCount += 1;
-									// healthCount is not read from PlayerPrefs here, so the saved
-									// count only covers purchases made since this component
-									// started.
 									PlayerPrefs.SetInt("myhealthCount",healthCount);
 									PlayerPrefs.Save();
 								
@@ -238,7 +237,7 @@ void OnGUI(){
 					
 					// barrelCount starts at 0 in Start, which allows one barrel per component
 					// lifetime. Across sessions, the barrelGained check at the silencer slot hides
-					// this buy button instead.
+					// this buy button instead. The shortfall shows only when the score is short.
 					if(GameController.score >= barrelPrice && barrelCount<1){
 						    print("parent");
 								if(GUI.Button(new Rect(Screen.width*0.3f,Screen.height*0.585f,Screen.width*0.17f,Screen.height*0.12f),"",skin.customStyles[11])){
@@ -260,11 +259,12 @@ void OnGUI(){
 									PlayerPrefs.SetInt("mybarrelCount",barrelCount);
 									PlayerPrefs.Save();
 							
+								// The barrel dialogue stays open under the confirmation until
+								// isPurchaseboolfalse closes both.
 								isPurchase = true;
-								isBarrel = false;
 								}
 					}
-					else{
+					else if(GameController.score < barrelPrice){
 						    print("i m not in");
 							TotalBalnce = barrelPrice-GameController.score;
 						  	GUI.Label(new Rect(Screen.width*0.25f,Screen.height*0.5f,Screen.width*0.6f,Screen.height*0.6f),"You need "+TotalBalnce+" more cash",skin.customStyles[8]);
@@ -295,10 +295,11 @@ void OnGUI(){
 					GUI.DrawTexture(new Rect(Screen.width*0.2f,Screen.height*0.25f,Screen.width*0.6f,Screen.height*0.6f),centerBg);
 					GUI.Label(new Rect(Screen.width*0.35f,Screen.height*0.32f,Screen.width*0.6f,Screen.height*0.6f),"Upgarde your grenade for"+"\n"+"massive explosion.",skin.customStyles[8]);
 					
-				if(GUI.Button(new Rect(Screen.width*0.43f,Screen.height*0.6f,Screen.width*0.1f,Screen.width*0.1f*58/96),"",skin.customStyles[15])){
+				// Shown only while the score covers the price; buying other packs in the dialogue
+				// can take it below.
+				if(GameController.score >= grenadePrice1 && GUI.Button(new Rect(Screen.width*0.43f,Screen.height*0.6f,Screen.width*0.1f,Screen.width*0.1f*58/96),"",skin.customStyles[15])){
 					
-					// Sets the stock to a flat 3 rather than adding to it. The score was checked
-					// only when the dialogue opened, not again here.
+					// Sets the stock to a flat 3 rather than adding to it.
 					PlayerPrefs.SetInt("level1grenadeno",3);
 					PlayerPrefs.Save();
 					grenadeCount = 3;
@@ -324,10 +325,9 @@ void OnGUI(){
 				if(GameController.score >= grenadePrice1+grenadePrice1 && PlayerPrefs.GetString("level1grenade2")=="False"){
 					
 					if(GUI.Button(new Rect(Screen.width*0.45f,Screen.height*0.5f,Screen.width*0.09f,Screen.height*0.09f*90/50),"",skin.customStyles[16])){
-						// grenadeCount starts at 0 in Start and becomes 3 only after the first
-						// pack, so the stored count goes 3 → 4 → 5 within one session. Without the
-						// first pack it goes 0 → 1 instead.
-						grenadeCount ++;
+						// Each further pack adds one to the saved stock, whichever session
+						// bought the earlier packs.
+						grenadeCount = PlayerPrefs.GetInt("level1grenadeno") + 1;
 						PlayerPrefs.SetInt("level1grenadeno",grenadeCount);
 						PlayerPrefs.Save();
 						TotalBalnce = GameController.score-grenadePrice1;
@@ -347,7 +347,7 @@ void OnGUI(){
 				// "True". It uses the same rect as the button above.
 				if((GameController.score >= grenadePrice1)&&(PlayerPrefs.GetString("level1grenade1")=="True") && PlayerPrefs.GetString("level1grenade2")=="False"){
 					if(GUI.Button(new Rect(Screen.width*0.45f,Screen.height*0.5f,Screen.width*0.09f,Screen.height*0.09f*90/50),"",skin.customStyles[16])){
-						grenadeCount ++;
+						grenadeCount = PlayerPrefs.GetInt("level1grenadeno") + 1;
 						PlayerPrefs.SetInt("level1grenadeno",grenadeCount);
 						PlayerPrefs.Save();
 						TotalBalnce = GameController.score-grenadePrice1;
@@ -369,7 +369,7 @@ void OnGUI(){
 		// The third pack needs three pack prices (9000) but charges one.
 		if(GameController.score >= grenadePrice1+grenadePrice1+grenadePrice1 && PlayerPrefs.GetString("level1grenade3")=="False"){
 					if(GUI.Button(new Rect(Screen.width*0.55f,Screen.height*0.5f,Screen.width*0.09f,Screen.height*0.09f*90/50),"",skin.customStyles[17])){
-						grenadeCount ++;
+						grenadeCount = PlayerPrefs.GetInt("level1grenadeno") + 1;
 						PlayerPrefs.SetInt("level1grenadeno",grenadeCount);
 						PlayerPrefs.Save();
 						TotalBalnce = GameController.score-grenadePrice1;
@@ -387,7 +387,7 @@ void OnGUI(){
 				
 				if((GameController.score >= grenadePrice1)&&(PlayerPrefs.GetString("level1grenade2")=="True") && PlayerPrefs.GetString("level1grenade3")=="False"){
 					if(GUI.Button(new Rect(Screen.width*0.55f,Screen.height*0.5f,Screen.width*0.09f,Screen.height*0.09f*90/50),"",skin.customStyles[17])){
-						grenadeCount ++;
+						grenadeCount = PlayerPrefs.GetInt("level1grenadeno") + 1;
 						PlayerPrefs.SetInt("level1grenadeno",grenadeCount);
 						PlayerPrefs.Save();
 						TotalBalnce = GameController.score-grenadePrice1;

@@ -23,13 +23,12 @@ public class soldiersAI : MonoBehaviour {
 	private bool isAttackAnimationStart;
 	public float attackDist = 5;
 	/// <summary>
-	/// These statics are shared by every soldier instance, so Start on any soldier resets deathbool
-	/// for all of them.
+	/// These statics are shared by every soldier instance; deathbool is each soldier's own.
 	/// </summary>
 	public static float currentHealth = 0;
 	public static bool startEnemyPlayerAttack = false;
 	private float ydec;
-	public static bool deathbool;
+	public bool deathbool;
 	public void Start () {
 
 		// Keeps the configured speed so it can be restored after attacking sets localSpeed to 0.

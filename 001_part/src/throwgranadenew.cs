@@ -269,7 +269,8 @@ public class throwgranadenew : MonoBehaviour {
 							}
 					}
 
-			prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
+			// Each throw moves its own grenade, so a second throw does not take over the first.
+		GameObject prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
 
 					print(prefebgrenade);
 

@@ -156,7 +156,9 @@ RaycastHit hit=new RaycastHit();;
                 else if(Application.loadedLevelName=="scene3")  GameController.MAX_HEALTH-=.4f;
                      startAttack=true;
                     
-                    if(GameController.MAX_HEALTH==0){
+                    // Health falls in steps, so the blood marks the step that takes it to zero or
+                    // below; damage stops after that.
+                    if(GameController.MAX_HEALTH<=0){
                     
                             // The blood effect appears at the ray hit and is destroyed 0.8 s
                             // later.
@@ -276,7 +278,7 @@ RaycastHit hit=new RaycastHit();;
     {
         
         bool attackOn=true;
-        if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_on_back") || model.animation.IsPlaying("MG_Die_on_back") || model.animation.IsPlaying("hit1"))
+        if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_on_back") || model.animation.IsPlaying("MG_Die_on_back") || model.animation.IsPlaying("MG_Die_on_belt") || model.animation.IsPlaying("hit1"))
             return;
             
             if(startWallEnemyAttack==attackOn)

@@ -512,7 +512,7 @@ public class MainMenu : MonoBehaviour
                 {
                     if (PlayerPrefs.GetString("SoundOn") == "True") AudioSource.PlayClipAtPoint(buttonClick, cam.transform.position);
                     StopAllCoroutines();
-                    text = message;
+                    text = message2;
                     Load();
                     Application.LoadLevel("scene2");
 

@@ -9,10 +9,10 @@ public class SmoothFollow : MonoBehaviour
 	public float distance = 5;
 	public float height = -2;
 	/// <summary>
-	/// The damping values are whole-number rates, and 0 means the camera never catches up.
+	/// The damping values are rates per second; 0 would mean the camera never catches up.
 	/// </summary>
-	public int heightDamping;
-	public int rotationDamping;
+	public float heightDamping = 2;
+	public float rotationDamping = 3;
 	
 	public virtual void  LateUpdate()
 	{
