@@ -15,7 +15,7 @@ public class CameraTests : World
     }
 
     [Fact]
-    public void The_camera_probe_pulls_in_near_obstacles_and_backs_out_8_seconds_after_the_last()
+    public void The_camera_probe_pulls_in_near_obstacles_and_backs_out_8_seconds_after_the_last_with_one_side_open()
     {
         var rig = new GameObject("rig");
         var cam = new GameObject("cam");
@@ -24,7 +24,6 @@ public class CameraTests : World
         cam.AddComponent<CameraPosition>();
         var back = Wall(new Vector3(0, 0, -8), new Vector3(100, 10, 0.2f));
         Wall(new Vector3(5, 0, 0), new Vector3(0.2f, 10, 100));
-        Wall(new Vector3(-5, 0, 0), new Vector3(0.2f, 10, 100));
         Host.Run(1);
         Assert.Equal(-2.6f, cam.transform.localPosition.z);
 
@@ -39,6 +38,11 @@ public class CameraTests : World
         float before = cam.transform.localPosition.z;
         Host.Run(1);
         Assert.True(cam.transform.localPosition.z < before);
+
+        back.transform.position = new Vector3(0, 0, -4.6f);
+        before = cam.transform.localPosition.z;
+        Host.Run(1);
+        Assert.True(cam.transform.localPosition.z > before + 0.2f);
     }
 
     [Fact]
@@ -48,8 +52,6 @@ public class CameraTests : World
         target.eulerAngles = new Vector3(0, 90, 0);
         var follow = new GameObject("cam").AddComponent<SmoothFollow>();
         follow.target = target;
-        follow.rotationDamping = 3;
-        follow.heightDamping = 2;
         Host.Step();
         Assert.Equal(5.4f, follow.transform.eulerAngles.y, 1);
         Host.Run(5);

@@ -73,6 +73,11 @@ public class EnemyAiTests : World
         float before = GameController.MAX_HEALTH;
         Host.Run(0.2f);
         Assert.Equal(before, GameController.MAX_HEALTH);
+
+        GameObject.Find("wall").transform.position = new Vector3(0, 0, 20);
+        GameController.MAX_HEALTH = 0.1f;
+        Host.Step();
+        Assert.NotNull(GameObject.Find("blood(Clone)"));
     }
 
     [Theory]
@@ -146,6 +151,10 @@ public class EnemyAiTests : World
         Assert.Equal(999.8f, GameController.MAX_HEALTH, 3);
         Host.Run(0.52f);
         Assert.Equal(999.6f, GameController.MAX_HEALTH, 3);
+
+        ai.animation.Play("Die", PlayMode.StopAll);
+        Host.Run(0.52f);
+        Assert.Equal(999.6f, GameController.MAX_HEALTH, 3);
     }
 
     [Fact]
@@ -188,15 +197,23 @@ public class EnemyAiTests : World
         Host.Step();
         Assert.Equal(before, GameController.MAX_HEALTH);
 
+        GameController.isPause = false;
+        var other = Shooter<soldiersAI>(Soldier("soldier", new Vector3(0, 0, 5)));
+        other.moveAnim = Clip("Walk");
+        other.attackAnim = Clip("Fire");
+        other.idleAnim = Clip("Idle");
+        Host.Step();
         ai.death();
         Assert.True(ai.animation.IsPlaying("Die"));
         Assert.Equal(50, ai.animation["Die"].layer);
+        before = GameController.MAX_HEALTH;
+        Host.Step();
+        Assert.Equal(before - damage, GameController.MAX_HEALTH, 3);
         Host.Run(5.02f);
         Assert.False(ai);
     }
 
-    [Fact]
-    public void Wall_enemy_stands_fires_crouches_and_disables_itself_until_re_enabled()
+    static wallhiddenenemies WallEnemy()
     {
         Player(new Vector3(0, 0, 4));
         var soldier = Soldier("wall", Vector3.zero);
@@ -208,7 +225,30 @@ public class EnemyAiTests : World
         ai.dieAnim = Clip("Die");
         ai.fromsquattoStand = Clip("Stand");
         ai.fromstandtoSquat = Clip("Squat");
-        soldier.AddComponent<enableEnemyScript>();
+        ai.prefebBlood = Host.Prefab("blood");
+        return ai;
+    }
+
+    [Fact]
+    public void A_wall_enemy_dying_on_its_belt_holds_fire_and_blood_marks_the_killing_step()
+    {
+        var ai = WallEnemy();
+        Host.Step();
+        ai.animation["MG_Die_on_belt"].wrapMode = WrapMode.Loop;
+        ai.animation.Play("MG_Die_on_belt");
+        GameController.MAX_HEALTH = 0.3f;
+        wallhiddenenemies.startWallEnemyAttack = true;
+        Host.Step();
+        Assert.False(ai.animation.IsPlaying("Fire"));
+        Assert.True(ai.enabled);
+        Assert.NotNull(GameObject.Find("blood(Clone)"));
+    }
+
+    [Fact]
+    public void Wall_enemy_stands_fires_crouches_and_disables_itself_until_re_enabled()
+    {
+        var ai = WallEnemy();
+        ai.gameObject.AddComponent<enableEnemyScript>();
         Host.Step();
         Assert.True(ai.animation.IsPlaying("Stand"));
         Assert.True(ai.enabled);
@@ -250,6 +290,12 @@ public class EnemyAiTests : World
         Assert.Equal(2, ai.animator.GetInteger("PlayerStatus"));
         Assert.NotNull(GameObject.Find("flash(Clone)"));
         Assert.Equal(999.8f, GameController.MAX_HEALTH, 3);
+
+        GameObject.Find("player").transform.position = new Vector3(0, 0, 40);
+        float z = ai.transform.position.z;
+        Host.Run(1);
+        Assert.Equal(999.8f, GameController.MAX_HEALTH, 3);
+        Assert.True(ai.transform.position.z > z + 5);
     }
 
     [Theory]
@@ -281,6 +327,13 @@ public class EnemyAiTests : World
         Vector3 stop = soldier.transform.position;
         Host.Run(0.5f);
         Assert.Equal(stop, soldier.transform.position);
+        dynamic shooter = soldier.GetComponent(script);
+        shooter.muzzelFlash = Host.Prefab("flash");
+        shooter.muzzelFlashPosition = soldier;
+        shooter.Attack();
+        soldier.animation.Stop("Fire");
+        Host.Run(0.6f);
+        Assert.False(((MonoBehaviour)shooter).IsInvoking("Anim"));
 
         if (script == typeof(patrolEnemies)) destroyGranadenew.moveEnemyForward = true; else destroyGranadenew.moveEnemyForward2 = true;
         Host.Step();
@@ -296,7 +349,8 @@ public class EnemyAiTests : World
     [Theory]
     [InlineData("Hillrifleenemy", true)]
     [InlineData("rifleenemy", false)]
-    public void A_parachute_enemy_lands_on_the_terrain_reloads_freezes_and_sheds_its_parachute(string tag, bool detached)
+    [InlineData("rifleenemy", false, true)]
+    public void A_parachute_enemy_lands_on_the_terrain_reloads_freezes_and_sheds_its_parachute(string tag, bool detached, bool dying = false)
     {
         var enemy = Soldier("para", new Vector3(0, 3, 0));
         enemy.tag = tag;
@@ -310,8 +364,14 @@ public class EnemyAiTests : World
         landing.parachute = parachute;
         var ground = new GameObject("ground") { tag = "Terrain" };
         ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        if (dying) enemy.animation.Play("Daying_on_back");
         Host.Run(0.5f);
         Assert.True(distance.entered);
+        if (dying)
+        {
+            Assert.False(enemy.animation.IsPlaying("Reload_standing") || enemy.rigidbody.constraints == RigidbodyConstraints.FreezeAll);
+            return;
+        }
         Assert.True(enemy.animation.IsPlaying("Reload_standing"));
         Assert.Equal(30, enemy.animation["Reload_standing"].layer);
         Assert.Equal(RigidbodyConstraints.FreezeAll, enemy.rigidbody.constraints);

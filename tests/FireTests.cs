@@ -236,6 +236,16 @@ public class FireTests : World
         Host.Run(0.5f);
         Tap();
         Assert.Equal(49, firebutton.ammo);
+
+        for (int i = 0; i < 3; i++)
+        {
+            firebutton.ammo = 0;
+            Host.Step();
+            ClickOn(Drawn("Button", "custom 19"));
+        }
+        Host.Step();
+        Assert.Equal(4, PlayerPrefs.GetInt("magazines"));
+        Assert.Equal("True", PlayerPrefs.GetString("FreemagazinessGained"));
     }
 
     [Fact]
@@ -263,5 +273,17 @@ public class FireTests : World
         var launched = GameObject.Find("launcher(Clone)");
         Assert.Equal(new Vector3(2, 0, 0), launched.transform.position);
         Assert.True(Vector3.Angle(launched.transform.forward, new Vector3(-2, 0, 9.5f)) < 1);
+    }
+
+    [Fact]
+    public void After_a_purchase_the_grenade_button_spends_the_purchased_stock()
+    {
+        PlayerPrefs.SetString("grenadePurchased", "True");
+        PlayerPrefs.SetInt("level1grenadeno", 5);
+        Host.Step();
+        ClickOn(Drawn("Button", "custom 14"));
+        Assert.True(firebutton.grenadeTaken);
+        Assert.Equal(4, PlayerPrefs.GetInt("level1grenadeno"));
+        Assert.NotNull(Drawn("Label", "4/3"));
     }
 }

@@ -10,7 +10,7 @@ public class GrenadeTests : World
     }
 
     [Fact]
-    public void The_grenade_button_turns_the_player_and_throws_on_an_arc_to_the_checkpoint_target()
+    public void The_grenade_button_turns_the_player_and_throws_each_grenade_on_its_own_arc_to_the_checkpoint_target()
     {
         var player = new GameObject("player");
         player.AddComponent<Animation>();
@@ -38,7 +38,9 @@ public class GrenadeTests : World
         Assert.True(throwgranadenew.isgrenade);
         Assert.True(player.animation.IsPlaying("throw"));
         Assert.InRange(player.transform.eulerAngles.y, 302.1f, 302.3f);
-        Host.Run(1.4f);
+        Host.Run(0.5f);
+        ClickOn(Drawn("Button", "custom 0"));
+        Host.Run(0.88f);
         Assert.Null(GameObject.Find("Grenade 1(Clone)"));
 
         Host.Run(0.2f);
@@ -87,10 +89,15 @@ public class GrenadeTests : World
         Host.Step();
         Assert.False(destroyGranadenew.moveEnemyForward);
 
-        new GameObject("hitpoint") { tag = "grenadehitpoint" }.AddComponent<BoxCollider>();
+        var hitpoint = new GameObject("hitpoint") { tag = "grenadehitpoint" };
+        hitpoint.AddComponent<BoxCollider>();
         Host.Step();
         Assert.NotNull(GameObject.Find("explosion(Clone)"));
         Assert.NotNull(GameObject.Find("bomb(Clone)"));
+        hitpoint.transform.position = new Vector3(0, 5, 0);
+        Host.Step();
+        hitpoint.transform.position = Vector3.zero;
+        Host.Step();
         Assert.Equal(new[] { "grenade" }, Host.sounds);
 
         Host.Run(1.02f);
@@ -127,6 +134,8 @@ public class GrenadeTests : World
     [Fact]
     public void A_rocket_flies_forward_and_its_blast_kills_enemies_strictly_within_ten_units()
     {
+        var other = Rocket();
+        other.transform.position = new Vector3(100, 0, 0);
         var rocket = Rocket();
         var near = Levels.Enemy("Enemy1a", "rifleenemy", new Vector3(5, 0, 19));
         var soldier = Levels.Enemy("soldier", "soldier1", new Vector3(-5, 0, 19));
@@ -143,6 +152,7 @@ public class GrenadeTests : World
         Assert.False(far.animation.isPlaying);
         Host.Run(5);
         Assert.False(rocket);
+        Assert.True(other);
         Assert.Null(GameObject.Find("explosion(Clone)"));
         Assert.True(far);
     }

@@ -116,6 +116,26 @@ public class ShopTests : World
     }
 
     [Fact]
+    public void Further_packs_add_to_the_saved_stock_and_the_first_pack_needs_its_price_when_bought()
+    {
+        PlayerPrefs.SetString("FreeGrenadesGained", "True");
+        PlayerPrefs.SetInt("level1grenadeno", 3);
+        PlayerPrefs.SetString("level1grenade2", "False");
+        PlayerPrefs.SetString("level1grenade3", "False");
+        OpenShop(8000);
+        ClickOn(Drawn("Button", "shop 21"));
+        ClickOn(Drawn("Button", "shop 16"));
+        Assert.Equal(4, PlayerPrefs.GetInt("level1grenadeno"));
+        var third = Drawn("Button", "shop 17").rect;
+        Host.Click(third.center.x, third.yMax - 5);
+        Host.Step();
+        Assert.Equal(5, PlayerPrefs.GetInt("level1grenadeno"));
+        Assert.Equal(2000, GameController.score);
+        Assert.Null(Drawn("Button", "shop 15"));
+        Assert.Equal(2000, PlayerPrefs.GetInt("score"));
+    }
+
+    [Fact]
     public void Grenades_without_cash_or_while_free_ones_remain_say_why_not()
     {
         PlayerPrefs.SetString("FreeGrenadesGained", "True");

@@ -85,6 +85,13 @@ public class patrolenemys2 : MonoBehaviour {
 	}
 	
 	public virtual void Anim(){
+		// Once the attack clip has stopped, the flashes stop, and the next attack starts them again.
+		if (!model.animation.IsPlaying(attackAnim.name))
+		{
+			CancelInvoke("Anim");
+			isAttackAnimationStart = false;
+			return;
+		}
 		// Each shot spawns a flash at the muzzle point and removes it 0.07 seconds later.
 		GameObject instantiateTransform = (GameObject)Instantiate (muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
 		Destroy (instantiateTransform.gameObject, 0.07f);
@@ -102,8 +109,8 @@ if (model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("
 	model.animation.Stop("Run");
 	model.animation[attackAnim.name].speed=0.7f;
 	model.animation.Play(attackAnim.name);
-		// The flag keeps InvokeRepeating from being registered again each frame; once set, Anim
-		// fires every 0.5 seconds with no matching cancel here.
+		// The flag keeps InvokeRepeating from being registered again each frame; Anim cancels it
+		// once the attack clip stops.
 		if(model.animation.IsPlaying(attackAnim.name) && !isAttackAnimationStart){
 			InvokeRepeating("Anim", 0, 0.5f);
 			isAttackAnimationStart = true;
