@@ -270,7 +270,7 @@ public class throwgranadenew : MonoBehaviour {
 					}
 
 			// Each throw moves its own grenade, so a second throw does not take over the first.
-		GameObject prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
+			GameObject prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
 
 					print(prefebgrenade);
 
