@@ -12,7 +12,6 @@ public class throwgranadenew : MonoBehaviour {
 	public Transform mainplayer;
 	private GameObject target;
 	public GameObject grenadePostion;
-	private GameObject prefebgrenade;
 	public GameObject prefebG;
 	public GUISkin fireb;
 	public Texture grenadeTexture;
