@@ -1,5 +1,5 @@
 using UnityEngine;
-using RotationAxes = rotationlimit.RotationAxes1;
+using RotationAxes = rotationlimit.RotationAxes;
 
 [System.Serializable]
 public class MouseLock : MonoBehaviour {

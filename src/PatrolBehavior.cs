@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Boo.Lang;
-using PatrolBehaviorState = PatrolBehaviorState5;
 
 [Serializable]
 public class PatrolBehavior : MonoBehaviour

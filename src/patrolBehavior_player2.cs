@@ -1,5 +1,4 @@
 using UnityEngine;
-using PatrolBehaviorState2 = PatrolBehaviorState5;
 
 [System.Serializable]
 public class patrolBehavior_player2 : MonoBehaviour
@@ -14,7 +13,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 	public AnimationClip[] patrolCrouchAnimationList;
 	public float delayAtPatrolPointMin = 2f;
 	public float delayAtPatrolPointMax = 5f;
-	private PatrolBehaviorState2 patrolBehaviorState;
+	private PatrolBehaviorState patrolBehaviorState;
 	[System.NonSerialized]
 	public static int patrolPointIndex = 0;
 	private float timeToWaitBeforeNextMove = -1f;
@@ -189,7 +188,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 		fireb.customStyles[4].fontSize=(int)(Screen.width*0.04f);
 		fireb.customStyles[5].fontSize=(int)(Screen.width*0.04f);
 		fireb.customStyles[25].fontSize=(int)(Screen.width*0.04f);
-		patrolBehaviorState = PatrolBehaviorState2.MovingToNextPatrolPoint;
+		patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 		timeToWaitBeforeNextMove = -1f;
 		PlayRandomWalkAnimation ();
 		GameController.showfirebtn = false;
@@ -235,7 +234,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 			// The wait time is drawn but the advance below waits only on the enemy flag, not on
 			// this timer.
 			timeToWaitBeforeNextMove = Random.Range (delayAtPatrolPointMin, delayAtPatrolPointMax);
-			patrolBehaviorState = PatrolBehaviorState2.WaitingForNextMove;
+			patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove;
 			PlayRandomIdleAnimation2 ();
 		}
 
@@ -250,7 +249,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 		// once per checkpoint.
 		if (enemys.enemyactivestatus == isenemyactivebool) {
 				ChooseNextDestination ();
-				patrolBehaviorState = PatrolBehaviorState2.MovingToNextPatrolPoint;
+				patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 				// Incremented before PlayRandomCrouchAnimation, so the first leg after checkpoint
 				// 0 uses clip case 1.
 				a++;
@@ -305,10 +304,10 @@ public class patrolBehavior_player2 : MonoBehaviour
 			patrolWalkSpeed = 8f;
 		
 		Distance = Vector3.Distance(cam.position, transform.position);
-		if (patrolBehaviorState == PatrolBehaviorState2.MovingToNextPatrolPoint) {
+		if (patrolBehaviorState == PatrolBehaviorState.MovingToNextPatrolPoint) {
 
 			UpdateMovingToNextPatrolPoint();
-		} else if (patrolBehaviorState == PatrolBehaviorState2.WaitingForNextMove) {
+		} else if (patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove) {
 			UpdateWaitingForNextMove();
 
 		}

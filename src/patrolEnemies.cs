@@ -1,5 +1,4 @@
 using UnityEngine;
-using PatrolBehaviorStateEnemy = PatrolBehaviorStateEnemy2;
 [System.Serializable]
 public class patrolEnemies : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PatrolBehaviorState3 = PatrolBehaviorState5;
 
 [System.Serializable]
 public class patrolbehavior_player3 : MonoBehaviour
@@ -13,7 +12,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 	public AnimationClip[] patrolCrouchAnimationList;
 	public float delayAtPatrolPointMin = 2f;
 	public float delayAtPatrolPointMax = 5f;
-	private PatrolBehaviorState3 patrolBehaviorState;
+	private PatrolBehaviorState patrolBehaviorState;
 	/// <summary>
 	/// Static, so the value is shared by every instance and outlives a scene reload; Start sets it
 	/// back to 0. It is the patrol point being walked to, or the checkpoint where the character has
@@ -137,7 +136,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 		fireb.customStyles [4].fontSize = (int)(Screen.width * .04f);
 		fireb.customStyles [5].fontSize = (int)(Screen.width * .04f);
 		fireb.customStyles [25].fontSize = (int)(Screen.width * .04f);
-		patrolBehaviorState = PatrolBehaviorState3.MovingToNextPatrolPoint;
+		patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 		timeToWaitBeforeNextMove = - 1;
 		PlayRandomWalkAnimation ();
 		GameController.showfirebtn = false;
@@ -175,7 +174,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 			// This wait time is set, but leaving the waiting state depends only on
 			// enemys.enemyactivestatus in UpdateWaitingForNextMove.
 			timeToWaitBeforeNextMove = Random.Range (delayAtPatrolPointMin, delayAtPatrolPointMax);
-			patrolBehaviorState = PatrolBehaviorState3.WaitingForNextMove;
+			patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove;
 			PlayRandomIdleAnimation2 ();
 		}
 	}
@@ -186,7 +185,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 		// false in this block, so each true value moves the character forward one point only.
 		if (enemys.enemyactivestatus == tempactive) {
 			ChooseNextDestination ();
-			patrolBehaviorState = PatrolBehaviorState3.MovingToNextPatrolPoint;
+			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 			// a counts the moves out of checkpoints, starting at 1 for the first.
 			// PlayRandomCrouchAnimation uses it to choose crouch or run, and it has cases for 1 to
 			// 9 only.
@@ -233,9 +232,9 @@ public class patrolbehavior_player3 : MonoBehaviour
 		if (patrolPointIndex == 4)
 			patrolWalkSpeed = 8;
 		Distance = Vector3.Distance (cam.position, transform.position);
-		if (patrolBehaviorState == PatrolBehaviorState3.MovingToNextPatrolPoint)
+		if (patrolBehaviorState == PatrolBehaviorState.MovingToNextPatrolPoint)
 			UpdateMovingToNextPatrolPoint ();
-		else if (patrolBehaviorState == PatrolBehaviorState3.WaitingForNextMove)
+		else if (patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove)
 			UpdateWaitingForNextMove ();
 	}
 	public virtual void  LateUpdate (){

@@ -1,9 +1,8 @@
 using UnityEngine;
-using soldierStaticAI = StaticEnemyAI;
 /// <summary>
 /// Two states: running to the current patrol point, or holding there until enemies are cleared.
 /// </summary>
-public enum PatrolBehaviorState5
+public enum PatrolBehaviorState
 { 
 	MovingToNextPatrolPoint,
 	WaitingForNextMove
@@ -21,7 +20,7 @@ public class patrolbehavior_player4 : MonoBehaviour {
 	public AnimationClip[] patrolCrouchAnimationList;
 	public float delayAtPatrolPointMin = 2.0f; 
 	public float delayAtPatrolPointMax = 5.0f; 
-	private PatrolBehaviorState5 patrolBehaviorState;
+	private PatrolBehaviorState patrolBehaviorState;
 	[System.NonSerialized]
 	public static int patrolPointIndex;
 	private float timeToWaitBeforeNextMove; 
@@ -122,7 +121,6 @@ public class patrolbehavior_player4 : MonoBehaviour {
 		StaticEnemyAI.startEnemyAttack = true;
 		Rifle_GroundEnemy.startEnemyPlayerAttack = true;
 		soldiersAI.startEnemyPlayerAttack = true;
-		soldierStaticAI.startEnemyAttack = true;
 		wallhiddenenemies.startWallEnemyAttack = true;
 		GameController.gamepaused = false;
 		GameController.hideBullets =false ;
@@ -268,7 +266,7 @@ public class patrolbehavior_player4 : MonoBehaviour {
 		fireb.customStyles[5].fontSize= (int) (Screen.width * 0.04f);
 		fireb.customStyles[25].fontSize= (int) (Screen.width * 0.04f);
 		
-		patrolBehaviorState = PatrolBehaviorState5.MovingToNextPatrolPoint;
+		patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 		
 		timeToWaitBeforeNextMove = -1.0f;
 		
@@ -323,7 +321,7 @@ public class patrolbehavior_player4 : MonoBehaviour {
 		if((GetCurrentDestination() - transform.position).magnitude < 0.5f)
 		{ 
 			timeToWaitBeforeNextMove = Random.Range(delayAtPatrolPointMin, delayAtPatrolPointMax); 
-			patrolBehaviorState = PatrolBehaviorState5.WaitingForNextMove; 
+			patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove; 
 			PlayRandomIdleAnimation2();
 		}	
 	} 
@@ -342,7 +340,7 @@ public class patrolbehavior_player4 : MonoBehaviour {
 			// ChooseNextDestination runs first, so PlayRandomCrouchAnimation and the checks inside
 			// it see the index of the checkpoint being run to, not the one just cleared.
 			ChooseNextDestination(); 
-			patrolBehaviorState = PatrolBehaviorState5.MovingToNextPatrolPoint;
+			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 			// a counts departures, so a is 1 on the first departure; past 13 no branch in
 			// PlayRandomCrouchAnimation matches and the current clip keeps playing.
 			a++;
@@ -354,7 +352,6 @@ public class patrolbehavior_player4 : MonoBehaviour {
 			enemys.enemyactivestatus = false;
 			Rifle_GroundEnemy.startEnemyPlayerAttack = false;
 			soldiersAI.startEnemyPlayerAttack = false;
-			soldierStaticAI.startEnemyAttack = false;
 			StaticEnemyAI.startEnemyAttack = false;
 			// Keeps gameplay paused while running; showbools unpauses it at the next checkpoint.
 			GameController.gamepaused = true;
@@ -432,11 +429,11 @@ public class patrolbehavior_player4 : MonoBehaviour {
 		
 		Distance= Vector3.Distance(cam.position, transform.position);
 
-		if(patrolBehaviorState == PatrolBehaviorState5.MovingToNextPatrolPoint)
+		if(patrolBehaviorState == PatrolBehaviorState.MovingToNextPatrolPoint)
 		{ 
 			this.UpdateMovingToNextPatrolPoint(); 
 		}	
-		else if(patrolBehaviorState == PatrolBehaviorState5.WaitingForNextMove)
+		else if(patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove)
 		{ 
 			this.UpdateWaitingForNextMove(); 
 		} 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public enum PatrolBehaviorStateEnemy2
+public enum PatrolBehaviorStateEnemy
 {
 	MovingToNextPatrolPoint = 0,
 	WaitingForNextMove = 1,
@@ -30,7 +30,7 @@ public class patrolenemys2 : MonoBehaviour {
 	public float delayAtPatrolPointMax = 5.0f;
 				
 	/// The current behavior state of the patrol character.
-	private PatrolBehaviorStateEnemy2 patrolBehaviorState;
+	private PatrolBehaviorStateEnemy patrolBehaviorState;
 	
 	/// Index of the currently chosen patroll point.
 	public int patrolPointIndex;
@@ -74,7 +74,7 @@ public class patrolenemys2 : MonoBehaviour {
 		tempspeed=localSpeed;
 		
 		patrolPointIndex = 0;
-		patrolBehaviorState = PatrolBehaviorStateEnemy2.MovingToNextPatrolPoint;
+		patrolBehaviorState = PatrolBehaviorStateEnemy.MovingToNextPatrolPoint;
 		PlayRandomWalkAnimation();
 		if (!_me)
 		  _me = this.transform;	
@@ -181,7 +181,7 @@ if (model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("
 		// point cannot be skipped.
 		if((GetCurrentDestination() - this.transform.position).magnitude < 0.5f) 
 			{timeToWaitBeforeNextMove = 3;
-			patrolBehaviorState = PatrolBehaviorStateEnemy2.WaitingForNextMove;
+			patrolBehaviorState = PatrolBehaviorStateEnemy.WaitingForNextMove;
 			PlayRandomIdleAnimation2();
 			}
 	}
@@ -195,15 +195,15 @@ if (model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("
 	// not read here.
 	if(destroyGranadenew.moveEnemyForward2==move_forward_character){
 		ChooseNextDestination();
-		patrolBehaviorState = PatrolBehaviorStateEnemy2.MovingToNextPatrolPoint;
+		patrolBehaviorState = PatrolBehaviorStateEnemy.MovingToNextPatrolPoint;
 		PlayRandomCrouchAnimation();		
 		}
 	}
 		public virtual void Update ()
 	{
-		if (patrolBehaviorState == PatrolBehaviorStateEnemy2.MovingToNextPatrolPoint)
+		if (patrolBehaviorState == PatrolBehaviorStateEnemy.MovingToNextPatrolPoint)
 			UpdateMovingToNextPatrolPoint();
-		else if (patrolBehaviorState == PatrolBehaviorStateEnemy2.WaitingForNextMove)
+		else if (patrolBehaviorState == PatrolBehaviorStateEnemy.WaitingForNextMove)
 		{   
 			UpdateWaitingForNextMove();
 		}

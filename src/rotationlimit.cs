@@ -2,8 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public class rotationlimit : MonoBehaviour {
-	public enum RotationAxes1 { MouseXAndY = 0, MouseX = 1, MouseY = 2 }
-public RotationAxes1 axes = RotationAxes1.MouseXAndY;
+	public enum RotationAxes { MouseXAndY = 0, MouseX = 1, MouseY = 2 }
+public RotationAxes axes = RotationAxes.MouseXAndY;
 public float sensitivityX = 0.5f;
 public float sensitivityY = 0.5f;
 
@@ -30,7 +30,7 @@ public virtual void Update ()
 	for (int i = 0; i < Input.touchCount; ++i) {
 			Touch touch = Input.GetTouch(i);
 					if(rectRotate.Contains(touch.position)&&Input.touchCount>0){
-						if (axes == RotationAxes1.MouseXAndY)
+						if (axes == RotationAxes.MouseXAndY)
 						{
 							// This local shadows the rotationX field, which is never updated; yaw
 							// builds from the current angle, so it has no limit.
@@ -44,7 +44,7 @@ public virtual void Update ()
 							// Negated so dragging up looks up.
 							transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
 						}
-						else if (axes == RotationAxes1.MouseX)
+						else if (axes == RotationAxes.MouseX)
 						{
 							transform.Rotate(0, touch.deltaPosition.x * sensitivityX , 0);
 						}

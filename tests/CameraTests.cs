@@ -116,10 +116,10 @@ public class CameraTests : World
     }
 
     [Theory]
-    [InlineData(rotationlimit.RotationAxes1.MouseXAndY, 15, -20)]
-    [InlineData(rotationlimit.RotationAxes1.MouseX, 15, 0)]
-    [InlineData(rotationlimit.RotationAxes1.MouseY, 0, -20)]
-    public void Touch_drags_on_the_left_turn_the_view_with_pitch_clamped(rotationlimit.RotationAxes1 axes, float yaw, float pitch)
+    [InlineData(rotationlimit.RotationAxes.MouseXAndY, 15, -20)]
+    [InlineData(rotationlimit.RotationAxes.MouseX, 15, 0)]
+    [InlineData(rotationlimit.RotationAxes.MouseY, 0, -20)]
+    public void Touch_drags_on_the_left_turn_the_view_with_pitch_clamped(rotationlimit.RotationAxes axes, float yaw, float pitch)
     {
         var look = new GameObject("player").AddComponent<rotationlimit>();
         look.axes = axes;
