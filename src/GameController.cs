@@ -77,7 +77,7 @@ public class GameController : MonoBehaviour
     public Texture aimSniper;
     public static bool sniperView;
     bool zoomfastin;
-    bool bbb;
+    bool zoomback;
     public static bool zoom;
     public GameObject explosion;
     public static bool offsniper;
@@ -274,14 +274,14 @@ public class GameController : MonoBehaviour
 
 
         // Mathf.Lerp with deltaTime × 4 eases the field of view toward 6 (scope in), then toward
-        // 25 once bbb is set. The speed depends on frame rate, and zoom being true (set on death)
+        // 25 once zoomback is set. The speed depends on frame rate, and zoom being true (set on death)
         // blocks both.
         if (zoomfastin == a && !zoom)
         {
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 6, Time.deltaTime * 4);
         }
 
-        else if (!zoomfastin && bbb == a && !zoom)
+        else if (!zoomfastin && zoomback == a && !zoom)
         {
 
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 25, Time.deltaTime * 4);
@@ -360,7 +360,7 @@ public class GameController : MonoBehaviour
                         // A delay of 0 runs zoomfastinfalse on the next invoke tick, which
                         // restores the character renderers and stops the zoom-in.
                         Invoke("zoomfastinfalse", 0);
-                        bbb = true;
+                        zoomback = true;
 
                     }
                 }

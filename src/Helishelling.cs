@@ -15,8 +15,8 @@ public class Helishelling : MonoBehaviour {
 	}
 	public void Start() {
 		// Aims once at the object named "belly" when the shell spawns and never steers after that.
-		var t=GameObject.Find("belly");
-		myTransform.LookAt(t.transform);
+		var belly=GameObject.Find("belly");
+		myTransform.LookAt(belly.transform);
 	}
 	
 	public void Update() {

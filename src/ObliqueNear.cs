@@ -31,13 +31,13 @@ public class ObliqueNear : MonoBehaviour
 	/// </summary>
 	public virtual void  OnPreCull (){
 		    Matrix4x4 projection = camera.projectionMatrix;
-        Matrix4x4 matrixCol = camera.worldToCameraMatrix;
-        Vector3 rhs = matrixCol.MultiplyPoint(plane.position);
-        Vector3 rhs2 = matrixCol.MultiplyVector(-Vector3.up);
-        rhs2.Normalize();
-        Vector4 result = rhs2;
-        result.w = -Vector3.Dot(rhs2, rhs);
-       camera.projectionMatrix = CalculateObliqueMatrix(projection, result);
+        Matrix4x4 worldToCamera = camera.worldToCameraMatrix;
+        Vector3 planePosition = worldToCamera.MultiplyPoint(plane.position);
+        Vector3 planeNormal = worldToCamera.MultiplyVector(-Vector3.up);
+        planeNormal.Normalize();
+        Vector4 clipPlane = planeNormal;
+        clipPlane.w = -Vector3.Dot(planeNormal, planePosition);
+       camera.projectionMatrix = CalculateObliqueMatrix(projection, clipPlane);
 		
 	}
 }

@@ -285,15 +285,15 @@ public class Rifle_GroundEnemy : MonoBehaviour
 										// 0.
 										if (Application.loadedLevelName == "scene1")
 										{
-											ydec = 2;
+											rayHeight = 2;
 										}
 										
 										else if (Application.loadedLevelName == "scene2" || Application.loadedLevelName == "scene3")
 										{
-											ydec = 0.7f;
+											rayHeight = 0.7f;
 										}
 
-										Ray ray = new Ray(transform.position + new Vector3(0, ydec, 0), v);
+										Ray ray = new Ray(transform.position + new Vector3(0, rayHeight, 0), v);
 
 										// The first collider along the ray must be the player, so
 										// anything in between blocks the damage.
@@ -337,6 +337,6 @@ public class Rifle_GroundEnemy : MonoBehaviour
 
 
 	}
-	float ydec;
+	float rayHeight;
 
 }

@@ -13,7 +13,7 @@ public class Startup: MonoBehaviour {
 	public int bombLevel;
 	public int bonusLevelInterval;
 	private int levelEndScore;
-	private int thighScore;
+	private int highScore;
 	private int buttonHeight;
 	private int buttonWidth;
 	private int incFactor=20;
@@ -47,7 +47,7 @@ public class Startup: MonoBehaviour {
 	/// A Timer of 120 with a saved Target of 70 reads back here as target 70.
 	/// </summary>
 	public void Start () {
-		thighScore=PlayerPrefs.GetInt("HighScore", 0);		
+		highScore=PlayerPrefs.GetInt("HighScore", 0);		
 		buttonHeight=Screen.height / 12;
 		// Buttons keep a 3.54 to 1 shape, so a 720-pixel screen gives 60 by 212.
 		buttonWidth=(int)(buttonHeight*3.54f);
@@ -65,7 +65,7 @@ public class Startup: MonoBehaviour {
 			PlayerPrefs.DeleteAll();
 			PlayerPrefs.SetInt("Level",level);
 			PlayerPrefs.SetInt("LevelEndScore",levelEndScore);
-			PlayerPrefs.SetInt("HighScore",thighScore);
+			PlayerPrefs.SetInt("HighScore",highScore);
 			PlayerPrefs.SetInt("Target",target);
 			Application.Quit();
 		}
@@ -163,7 +163,7 @@ public class Startup: MonoBehaviour {
 			PlayerPrefs.DeleteAll();
 			PlayerPrefs.SetInt("Level",level);
 			PlayerPrefs.SetInt("LevelEndScore",levelEndScore);
-			PlayerPrefs.SetInt("HighScore",thighScore);
+			PlayerPrefs.SetInt("HighScore",highScore);
 			PlayerPrefs.SetInt("Target",target);
 			Application.Quit();
 		}

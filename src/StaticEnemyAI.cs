@@ -84,7 +84,7 @@ public class StaticEnemyAI : MonoBehaviour
 
 	public GameObject terraindistance;
 
-	float ydec;
+	float rayHeight;
 	
 	public virtual void Start()
 	{
@@ -128,17 +128,17 @@ public class StaticEnemyAI : MonoBehaviour
 
 				if (Application.loadedLevelName == "scene1")
 				{
-					ydec = 2;
+					rayHeight = 2;
 				}
 
 				else if (Application.loadedLevelName == "scene2" || Application.loadedLevelName == "scene3")
 				{
-					ydec = 0.7f;
+					rayHeight = 0.7f;
 				}
 				
-				// ydec sets the ray origin height. Scenes other than the three listed keep the
+				// rayHeight sets the ray origin height. Scenes other than the three listed keep the
 				// last value.
-				if (Physics.Raycast(transform.position + new Vector3(0,ydec,0), v, out hit))
+				if (Physics.Raycast(transform.position + new Vector3(0,rayHeight,0), v, out hit))
 				{
 					if (hit.collider.tag == "player")
 					{

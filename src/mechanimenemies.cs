@@ -32,7 +32,7 @@ public int animationValue1;
 
 public Animator animator;
 
-private float ydec;
+private float rayHeight;
     void Start ()
     {
 	
@@ -143,14 +143,14 @@ private float ydec;
 	    
 	    Vector3 direction = player.position - transform.position;
 	    RaycastHit hit = new RaycastHit();
-              // The ray origin is raised by ydec per level, 2 in scene1 and 0.7 in scene2. Any
+              // The ray origin is raised by rayHeight per level, 2 in scene1 and 0.7 in scene2. Any
               // other level keeps the last value, which starts at 0.
               if (Application.loadedLevelName =="scene1") 
-                 ydec = 2;
+                 rayHeight = 2;
               else if (Application.loadedLevelName =="scene2") 
-                 ydec = 0.7f;
+                 rayHeight = 0.7f;
            
-	    if(Physics.Raycast(transform.position + new Vector3(0,ydec,0), direction, out hit))
+	    if(Physics.Raycast(transform.position + new Vector3(0,rayHeight,0), direction, out hit))
 	    {
                if(hit.collider.tag =="player")
 	       {

@@ -13,7 +13,7 @@ public GameObject[] wheels;
 private float wheelRadius = 2; 
 private bool zoomIt = false;
 [System.NonSerialized]
-public static bool weelsbool;
+public static bool wheelsStopped;
 public GameObject car;
 public GameObject enemies1;
 public AudioClip carAudio;
@@ -35,7 +35,7 @@ void Start()
 Time.timeScale = 1;
 player.SetActive(false);
 zoomIt = false;
-weelsbool = false;
+wheelsStopped = false;
 GameController.hideBullets = true;
 patrolbehavior_player3.showFirebutton = false;
 if(PlayerPrefs.GetString("SoundOn")=="False")
@@ -70,7 +70,7 @@ if (collider.gameObject.name == "trigger1")
 if (collider.gameObject.tag == "pt1") 
   {
   	speed = 0;
-  	weelsbool = true;
+  	wheelsStopped = true;
   	dustEffect1  = (GameObject) Instantiate(PrefabDust, collider.transform.position,collider.transform.rotation);
   	// The wheels array must hold at least four entries, because indices 1 to 3 are used here.
   	dustEffect2  = (GameObject) Instantiate(PrefabDust, wheels[2].transform.position,wheels[2].transform.rotation);

@@ -28,7 +28,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 	/// Counts advances from a checkpoint; each PlayRandomCrouchAnimation picks the run or crouch
 	/// clip from it, and values past 9 play nothing new.
 	/// </summary>
-	int a;
+	int moveCount;
 	public GameObject cam1;
 	public GameObject cam2;
 	bool isZoomed;
@@ -132,41 +132,41 @@ public class patrolBehavior_player2 : MonoBehaviour
 		isZoomed = false;
 		GameController.dontzoomsecondcam = false;
 		audio.PlayOneShot (playermovingOnSound);
-		if (a == 1) {
+		if (moveCount == 1) {
 			animation.CrossFade ("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 2) {
+		if (moveCount == 2) {
 			animation.CrossFade ("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 3) {
+		if (moveCount == 3) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 4) {
+		if (moveCount == 4) {
 			print (patrolWalkSpeed);
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 5) {
+		if (moveCount == 5) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
 		
-		if (a == 6) {
+		if (moveCount == 6) {
 			animation.CrossFade ("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 7) {
+		if (moveCount == 7) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 8) {
+		if (moveCount == 8) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 9) {
+		if (moveCount == 9) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
@@ -252,7 +252,7 @@ public class patrolBehavior_player2 : MonoBehaviour
 				patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 				// Incremented before PlayRandomCrouchAnimation, so the first leg after checkpoint
 				// 0 uses clip case 1.
-				a++;
+				moveCount++;
 				PlayRandomCrouchAnimation ();
 				GameController.showfirebtn = false;
 				GameController.showcrossAir = false;

@@ -25,7 +25,7 @@ public class patrolbehavior_player3 : MonoBehaviour
 	[System.NonSerialized] public static bool showFirebutton= false;
 	public AnimationClip runAnim;
 	public AudioClip playermovingOnSound;
-	private int a= 0;
+	private int moveCount= 0;
 	public GameObject cam1;
 	public GameObject cam2;
 	bool isZoomed= false;
@@ -85,43 +85,43 @@ public class patrolbehavior_player3 : MonoBehaviour
 		isZoomed = false;
 		GameController.dontzoomsecondcam = false;
 		audio.PlayOneShot (playermovingOnSound);
-		if (a == 1) {
+		if (moveCount == 1) {
 			animation.CrossFade ("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 2) {
-			// GameObject.Find returns only active objects, so "check2" must still be active when a
-			// reaches 2.
+		if (moveCount == 2) {
+			// GameObject.Find returns only active objects, so "check2" must still be active when
+			// moveCount reaches 2.
 			GameObject.Find ("check2").SetActive (false);
 			animation.CrossFade ("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 3) {
+		if (moveCount == 3) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 4) {
+		if (moveCount == 4) {
 			print (patrolWalkSpeed);
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 5) {
+		if (moveCount == 5) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 6) {
+		if (moveCount == 6) {
 			animation.CrossFade ("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 7) {
+		if (moveCount == 7) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 8) {
+		if (moveCount == 8) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if (a == 9) {
+		if (moveCount == 9) {
 			animation.CrossFade ("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation ["Run_Forward_Aim"].speed = 1.5f;
 		}
@@ -186,10 +186,10 @@ public class patrolbehavior_player3 : MonoBehaviour
 		if (enemys.enemyactivestatus == tempactive) {
 			ChooseNextDestination ();
 			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
-			// a counts the moves out of checkpoints, starting at 1 for the first.
+			// moveCount counts the moves out of checkpoints, starting at 1 for the first.
 			// PlayRandomCrouchAnimation uses it to choose crouch or run, and it has cases for 1 to
 			// 9 only.
-			a++;
+			moveCount++;
 			PlayRandomCrouchAnimation ();
 			GameController.showfirebtn = false;
 			GameController.showcrossAir = false;

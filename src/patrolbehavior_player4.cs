@@ -35,7 +35,7 @@ public class patrolbehavior_player4 : MonoBehaviour {
 	
 	public AnimationClip runAnim;
 	public AudioClip playermovingOnSound;
-	int a;
+	int moveCount;
 	
 	public GameObject cam1;
 	public GameObject cam2;
@@ -185,68 +185,68 @@ public class patrolbehavior_player4 : MonoBehaviour {
 			rotateplayer = true;
 			print(rotateplayer );
 		}
-		if(a==1)
+		if(moveCount==1)
 		{
 			animation.CrossFade("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll); 	
 			animation["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==2)
+		if(moveCount==2)
 		{
 			animation.CrossFade("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation["Crouch_Forward_Aim"].speed = 1.5f;
 		}	
-		if(a==3)
+		if(moveCount==3)
 		{
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);	
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==4)
+		if(moveCount==4)
 		{
 			print(patrolWalkSpeed);
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);	
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==5)
+		if(moveCount==5)
 		{
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);	
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==6)
+		if(moveCount==6)
 		{
 			animation.CrossFade("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);	
 			animation["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==7)
+		if(moveCount==7)
 		{	
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);	
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==8)
+		if(moveCount==8)
 		{
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==9)
+		if(moveCount==9)
 		{
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==10)
+		if(moveCount==10)
 		{
 			animation.CrossFade("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==11)
+		if(moveCount==11)
 		{
 			animation.CrossFade("Run_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation["Run_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==12)
+		if(moveCount==12)
 		{
 			animation.CrossFade("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);
 			animation["Crouch_Forward_Aim"].speed = 1.5f;
 		}
-		if(a==13)
+		if(moveCount==13)
 		{	
 			animation.CrossFade("Crouch_Forward_Aim", 0.2f, PlayMode.StopAll);	
 			animation["Crouch_Forward_Aim"].speed = 1.5f;
@@ -341,9 +341,9 @@ public class patrolbehavior_player4 : MonoBehaviour {
 			// it see the index of the checkpoint being run to, not the one just cleared.
 			ChooseNextDestination(); 
 			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
-			// a counts departures, so a is 1 on the first departure; past 13 no branch in
+			// moveCount counts departures, so it is 1 on the first departure; past 13 no branch in
 			// PlayRandomCrouchAnimation matches and the current clip keeps playing.
-			a++;
+			moveCount++;
 			PlayRandomCrouchAnimation();
 			GameController.showfirebtn = false;
 			GameController.showcrossAir = false;

@@ -10,8 +10,8 @@ public class rotateWheels : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	
-	// Applies steady torque about the local X axis every frame while move_jeep.weelsbool is false.
-	if(move_jeep.weelsbool==false)
+	// Applies steady torque about the local X axis every frame while move_jeep.wheelsStopped is false.
+	if(move_jeep.wheelsStopped==false)
 	transform.rigidbody.AddTorque(-0.1f, 0, 0) ;  
 	}
 }

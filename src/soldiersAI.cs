@@ -27,7 +27,7 @@ public class soldiersAI : MonoBehaviour {
 	/// </summary>
 	public static float currentHealth = 0;
 	public static bool startEnemyPlayerAttack = false;
-	private float ydec;
+	private float rayHeight;
 	public bool deathbool;
 	public void Start () {
 
@@ -97,18 +97,18 @@ public class soldiersAI : MonoBehaviour {
 						// Raises the ray origin per scene. Any other scene keeps the last value,
 						// which starts at 0.
 						if (Application.loadedLevelName == "scene1") {
-								ydec = 2;
+								rayHeight = 2;
 						} else if (Application.loadedLevelName == "scene2") {
-								ydec = 0.7f;
+								rayHeight = 0.7f;
 						} else if (Application.loadedLevelName == "scene3") {
-								ydec = 0.7f;
+								rayHeight = 0.7f;
 						} else if (Application.loadedLevelName == "scene4") {
-								ydec = 0.7f;
+								rayHeight = 0.7f;
 						}
 
 						// The player is hit only when the first collider along the ray is tagged
 						// player, so cover blocks damage.
-						if (Physics.Raycast (transform.position + new Vector3 (0f, ydec, 0f),
+						if (Physics.Raycast (transform.position + new Vector3 (0f, rayHeight, 0f),
 					direction1, out hit)
 			&& hit.collider.tag == "player") {
 					if (Application.loadedLevelName == "scene1") {

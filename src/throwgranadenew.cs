@@ -16,7 +16,7 @@ public class throwgranadenew : MonoBehaviour {
 	public GUISkin fireb;
 	public Texture grenadeTexture;
 	public static  bool isgrenade =false;
-	private Transform Targt;
+	private Transform throwTarget;
 	float firingAngle = 45.0f;
 	float gravity = 9.8f;
 	public Transform[] targetArray;
@@ -189,93 +189,93 @@ public class throwgranadenew : MonoBehaviour {
 	public IEnumerator SimulateProjectile()
 	{
 					// Scene1 uses indices 0 to 7 and the other scenes 0 to 4, so targetArray must
-					// hold that many entries. Any other index keeps the previous Targt, which is
+					// hold that many entries. Any other index keeps the previous throwTarget, which is
 					// null before the first throw.
 					if(Application.loadedLevelName =="scene1"){
 							if (PatrolBehavior.patrolPointIndex == 0) {
-									Targt = targetArray [0];
+									throwTarget = targetArray [0];
 									targetArray [0].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 1) {
-									Targt = targetArray [1];
+									throwTarget = targetArray [1];
 									targetArray [1].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 2) {
-									Targt = targetArray [2];
+									throwTarget = targetArray [2];
 									targetArray [2].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 3) {
-									Targt = targetArray [3];
+									throwTarget = targetArray [3];
 									targetArray [3].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 4) {
-									Targt = targetArray [4];
+									throwTarget = targetArray [4];
 									targetArray [4].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 5) {
-									Targt = targetArray [5];
+									throwTarget = targetArray [5];
 									targetArray [5].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 6) {
-									Targt = targetArray [6];
+									throwTarget = targetArray [6];
 									targetArray [6].collider.enabled = true;
 							}
 							if (PatrolBehavior.patrolPointIndex == 7) {
-									Targt = targetArray [7];
+									throwTarget = targetArray [7];
 									targetArray [7].collider.enabled = true;
 							}
 					}else if(Application.loadedLevelName =="scene2"){
 							if (patrolBehavior_player2.patrolPointIndex == 0) {
-									Targt = targetArray [0];
+									throwTarget = targetArray [0];
 									targetArray [0].collider.enabled = true;
 							}
 							if (patrolBehavior_player2.patrolPointIndex == 1) {
-									Targt = targetArray [1];
+									throwTarget = targetArray [1];
 									targetArray [1].collider.enabled = true;
 							}
 							if (patrolBehavior_player2.patrolPointIndex == 2) {
-									Targt = targetArray [2];
+									throwTarget = targetArray [2];
 									targetArray [2].collider.enabled = true;
 							}
 							if (patrolBehavior_player2.patrolPointIndex == 3) {
-									Targt = targetArray [3];
+									throwTarget = targetArray [3];
 									targetArray [3].collider.enabled = true;
 							}
 							if (patrolBehavior_player2.patrolPointIndex == 4) {
-									Targt = targetArray [4];
+									throwTarget = targetArray [4];
 									targetArray [4].collider.enabled = true;
 							}
 					}else if(Application.loadedLevelName =="scene3"){
 							if (patrolbehavior_player3.patrolPointIndex == 0) {
-									Targt = targetArray [0];
+									throwTarget = targetArray [0];
 									targetArray [0].collider.enabled = true;
 							}
 							if (patrolbehavior_player3.patrolPointIndex == 1) {
-									Targt = targetArray [1];
+									throwTarget = targetArray [1];
 									targetArray [1].collider.enabled = true;
 							}
 							if (patrolbehavior_player3.patrolPointIndex == 2) {
-									Targt = targetArray [2];
+									throwTarget = targetArray [2];
 									targetArray [2].collider.enabled = true;
 							}
 							if (patrolbehavior_player3.patrolPointIndex == 3) {
-									Targt = targetArray [3];
+									throwTarget = targetArray [3];
 									targetArray [3].collider.enabled = true;
 							}
 							if (patrolbehavior_player3.patrolPointIndex == 4) {
-									Targt = targetArray [4];
+									throwTarget = targetArray [4];
 									targetArray [4].collider.enabled = true;
 							}
 					}
 
 			// Each throw moves its own grenade, so a second throw does not take over the first.
-			GameObject prefebgrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
+			GameObject thrownGrenade = Instantiate(prefebG, grenadePostion.transform.position, grenadePostion.transform.rotation) as GameObject;
 
-					print(prefebgrenade);
+					print(thrownGrenade);
 
-					prefebgrenade.transform.position = grenadePostion.transform.position + new Vector3(0,0,0);
+					thrownGrenade.transform.position = grenadePostion.transform.position + new Vector3(0,0,0);
 
-					float target_Distance = Vector3.Distance(prefebgrenade.transform.position, Targt.position );
+					float target_Distance = Vector3.Distance(thrownGrenade.transform.position, throwTarget.position );
 					
 					// From the range formula R = v²·sin(2θ)/g, so this value is v², not v. At 45°,
 					// sin 90° = 1, so R = 10 gives v² = 98.
@@ -290,7 +290,7 @@ public class throwgranadenew : MonoBehaviour {
 
 					// Aims local forward at the target, because the Translate below moves along
 					// local z.
-					prefebgrenade.transform.rotation = Quaternion.LookRotation(Targt.position - prefebgrenade.transform.position);
+					thrownGrenade.transform.rotation = Quaternion.LookRotation(throwTarget.position - thrownGrenade.transform.position);
 					
 					float elapse_time = 0;
 					
@@ -300,7 +300,7 @@ public class throwgranadenew : MonoBehaviour {
 					{
 							// A local-space step: vertical speed starts at Vy/1.6 and falls by
 							// gravity per second elapsed, while forward speed is Vx × 1.65.
-							prefebgrenade.transform.Translate(0, (Vy/1.6f - (gravity * elapse_time))* Time.deltaTime, Vx * 1.65f * Time.deltaTime);
+							thrownGrenade.transform.Translate(0, (Vy/1.6f - (gravity * elapse_time))* Time.deltaTime, Vx * 1.65f * Time.deltaTime);
 							elapse_time += Time.deltaTime;
 							
 							yield return null;

@@ -78,7 +78,7 @@ public class wallhiddenenemies : MonoBehaviour
   GameObject bloodEffect;
   public GameObject prefebBlood;
   
-  float ydec;
+  float rayHeight;
   
   
    public static  int enemyActivationDistance=60;
@@ -136,14 +136,14 @@ RaycastHit hit=new RaycastHit();;
     // startWallEnemyAttack is static, so it switches every wall enemy at once.
     if(GameController.MAX_HEALTH>=0 && !GameController.isPause && startWallEnemyAttack==attackOn){
                 
-               // Ray start height depends on the scene. In any other scene ydec keeps its previous
+               // Ray start height depends on the scene. In any other scene rayHeight keeps its previous
                // value, 0 at first.
-               if(Application.loadedLevelName=="scene1")            ydec=2f;
-               else if(Application.loadedLevelName=="scene2")           ydec=.7f;
+               if(Application.loadedLevelName=="scene1")            rayHeight=2f;
+               else if(Application.loadedLevelName=="scene2")           rayHeight=.7f;
                
-               print(ydec);
+               print(rayHeight);
                
-            if (Physics.Raycast(transform.position+new Vector3(0,ydec,0),directionToTarget, out hit)){
+            if (Physics.Raycast(transform.position+new Vector3(0,rayHeight,0),directionToTarget, out hit)){
             
                                print(hit.collider.name);
                     
@@ -267,8 +267,8 @@ RaycastHit hit=new RaycastHit();;
             bool flashOn=true;
             if(showflashEffect==flashOn){
              
-            GameObject fff= (GameObject)Instantiate(muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
-          Destroy(fff,.07f);
+            GameObject muzzelClone= (GameObject)Instantiate(muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
+          Destroy(muzzelClone,.07f);
                 }
     }
  

@@ -108,7 +108,7 @@ public class VehicleTests : World
 
         Host.Run(0.6f);
         Assert.True(customcamera2.SecondaryView);
-        Assert.True(move_jeep.weelsbool);
+        Assert.True(move_jeep.wheelsStopped);
         Assert.Equal(4, GameObject.FindGameObjectsWithTag("dust").Length);
         float stop = jeep.transform.position.z;
         Host.Run(2.04f);
@@ -130,7 +130,7 @@ public class VehicleTests : World
     [Fact]
     public void Wheels_get_torque_about_x_until_the_jeep_stops()
     {
-        move_jeep.weelsbool = false;
+        move_jeep.wheelsStopped = false;
         var wheel = new GameObject("wheel");
         var rb = wheel.AddComponent<Rigidbody>();
         wheel.AddComponent<rotateWheels>();
@@ -138,7 +138,7 @@ public class VehicleTests : World
         Assert.True(rb.angularVelocity.x < 0);
         Assert.Equal(0, rb.angularVelocity.y);
         Assert.NotEqual(Quaternion.identity, wheel.transform.rotation);
-        move_jeep.weelsbool = true;
+        move_jeep.wheelsStopped = true;
         Vector3 spin = rb.angularVelocity;
         Host.Run(0.2f);
         Assert.Equal(spin, rb.angularVelocity);
