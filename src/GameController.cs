@@ -241,7 +241,6 @@ public class GameController : MonoBehaviour
 
     public void Update()
     {
-        bool a = true;
 
 
         // Escape works in priority order: it closes the shop first, then pauses if no pause,
@@ -274,14 +273,14 @@ public class GameController : MonoBehaviour
 
 
         // Mathf.Lerp with deltaTime × 4 eases the field of view toward 6 (scope in), then toward
-        // 25 once zoomback is set. The speed depends on frame rate, and zoom being true (set on death)
-        // blocks both.
-        if (zoomfastin == a && !zoom)
+        // 25 once zoomback is set. The speed depends on frame rate, and zoom being true (set on
+        // death) blocks both.
+        if (zoomfastin && !zoom)
         {
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 6, Time.deltaTime * 4);
         }
 
-        else if (!zoomfastin && zoomback == a && !zoom)
+        else if (!zoomfastin && zoomback && !zoom)
         {
 
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 25, Time.deltaTime * 4);
@@ -300,8 +299,6 @@ public class GameController : MonoBehaviour
 
     public void OnGUI()
     {
-        // g only serves as the constant true compared with showcrossAir.
-        bool g = true;
 
         // Every button swaps to its slightly larger, offset rect while the pointer is inside the
         // small one. Hit-testing always uses the small rect.
@@ -435,7 +432,7 @@ public class GameController : MonoBehaviour
 
             }
 
-            if (!showInAppScreen && showcrossAir == g && !zoomfastin)
+            if (!showInAppScreen && showcrossAir && !zoomfastin)
                 GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.46f, Screen.width * 0.05f, Screen.width * 0.05f), crosshair);
 
         }

@@ -184,10 +184,10 @@ public class MainMenu : MonoBehaviour
     {
         if (!isQuit)
         {
-            for (int i = 0; i < message.ToCharArray().Length; i++)
+            for (int i = 0; i < message.Length; i++)
             {
                 count++;
-                text += message.ToCharArray()[i];
+                text += message[i];
 
                 // PlayOneShot does not cut off earlier one-shots, so quick letter sounds can
                 // overlap.
@@ -205,10 +205,10 @@ public class MainMenu : MonoBehaviour
     {
         if (!isQuit)
         {
-            for (int i = 0; i < message2.ToCharArray().Length; i++)
+            for (int i = 0; i < message2.Length; i++)
             {
                 count++;
-                text += message2.ToCharArray()[i];
+                text += message2[i];
 
                 if (soundletter) audio.PlayOneShot(soundletter);
                 yield return new WaitForSeconds(letterPause);

@@ -209,7 +209,6 @@ public class PatrolBehavior : MonoBehaviour
 
 		public virtual void UpdateWaitingForNextMove ()
 		{
-	        bool enemyactive1 = true;
 				timeToWaitBeforeNextMove -= Time.deltaTime;
 
 				
@@ -218,7 +217,7 @@ public class PatrolBehavior : MonoBehaviour
 
 				// Advancing is driven only by enemys.enemyactivestatus being true. It is reset to
 				// false below, so each later advance needs that flag raised again.
-				if (enemys.enemyactivestatus == enemyactive1) 
+				if (enemys.enemyactivestatus) 
 				{
 			
 						ChooseNextDestination ();
@@ -254,8 +253,7 @@ public class PatrolBehavior : MonoBehaviour
 		
 		public virtual void Update ()
 		{
-			 bool enemyactive1 = true;
-			if(isZoomed==enemyactive1 && !GameController.dontzoomsecondcam  && !GameController.zoom){
+			if(isZoomed && !GameController.dontzoomsecondcam  && !GameController.zoom){
 			// Eases toward 25 when zoomed and 60 otherwise. From 60 with a 0.02 s frame the factor
 			// is 0.08, giving 57.2. Both branches are skipped while dontzoomsecondcam is set.
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 25, Time.deltaTime * 4);

@@ -163,7 +163,7 @@ public class Rifle_GroundEnemy : MonoBehaviour
 				// Local forward scaled by speed, in world space. Multiplied by deltaTime it gives
 				// units per second, e.g. 9 × 0.02 s = 0.18 units per frame.
 				Vector3 forward = model.TransformDirection(0, 0, localSpeed);
-				rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+				rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 
 				model.animation.Play(moveAnim.name);
 			}

@@ -29,14 +29,14 @@ public class SmoothFollow2D : MonoBehaviour
 		//	make smooth of horizontal movement
 			float tempX = Mathf.SmoothDamp(thisTransform.position.x,target.position.x,ref velocity.x,smoothTime);
 		
-			thisTransform.position = thisTransform.position = new Vector3(tempX,thisTransform.position.y,thisTransform.position.z);
+			thisTransform.position = new Vector3(tempX,thisTransform.position.y,thisTransform.position.z);
 		
 		
 	
 			//	make smooth of vertical movement
 			float tempY = Mathf.SmoothDamp(thisTransform.position.y,target.position.y,ref velocity.y,smoothTime);
 		
-			thisTransform.position = thisTransform.position = new Vector3(thisTransform.position.x,tempY,thisTransform.position.z);
+			thisTransform.position = new Vector3(thisTransform.position.x,tempY,thisTransform.position.z);
 			
 	}
 }

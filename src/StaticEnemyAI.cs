@@ -300,7 +300,7 @@ public class StaticEnemyAI : MonoBehaviour
 			for (int i = 0, l = parachuteEnemies.Length; i < l; i++)
 			{
 				parachuteEnemies[i].transform.parent = null;
-				if ((Rigidbody)parachuteEnemies[i].GetComponent(typeof(Rigidbody)) == null)
+				if (parachuteEnemies[i].GetComponent(typeof(Rigidbody)) == null)
 				{
 					parachuteEnemies[i].AddComponent(typeof(Rigidbody));
 				}

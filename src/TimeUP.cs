@@ -7,11 +7,10 @@ public class TimeUP : MonoBehaviour {
 	
 	public void Start () {
 		BirthTime = Time.time;
-		var temp = 0;
 		var tempColor = renderer.material.color;
 		// Starts invisible. Update adds 0.05 alpha per frame, so it is opaque after 20 frames and
 		// removed after 2 seconds.
-		tempColor.a = temp;
+		tempColor.a = 0;
 		renderer.material.color = tempColor;
 	}
 	

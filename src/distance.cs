@@ -42,11 +42,7 @@ public class distance : MonoBehaviour
 
 	public virtual void throwParachute()
 	{
-		float g;
-		Vector3 startVelocity = Vector3.zero;
-		Vector3 forceOnParachute = Vector3.left;
-
-		if ((Rigidbody)parachute.GetComponent(typeof(Rigidbody)) == null)
+		if (parachute.GetComponent(typeof(Rigidbody)) == null)
 			parachute.AddComponent(typeof(Rigidbody));
 		if (this.model.gameObject.tag == "Hillrifleenemy" || this.model.gameObject.tag == "Hillrifleenemy2")
 			Invoke("AddBoxCollider", 0);

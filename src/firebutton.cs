@@ -391,7 +391,7 @@ public class firebutton : MonoBehaviour
 				else
 				AudioSource.PlayClipAtPoint(FireSound, cam.transform.position);
 				
-				muzzleEffect = (GameObject)Instantiate(muzzleFlash,cube.transform.position,cube.transform.rotation) as GameObject;
+				muzzleEffect = (GameObject)Instantiate(muzzleFlash,cube.transform.position,cube.transform.rotation);
 	           	Destroy(muzzleEffect, 0.1f);
 				// The ray comes from the camera's viewport centre, so shots follow the crosshair
 				// rather than the gun's forward direction.
@@ -412,7 +412,7 @@ public class firebutton : MonoBehaviour
 					
 					if(hit.collider.tag == "Hillrifleenemy" || hit.collider.tag == "Hillrifleenemy2" || hit.collider.tag == "Hillrifleenemy3"){
 						audio.PlayOneShot(playerhitenemy);
-						bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
+						bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
 						Destroy(bloodEffect,1.2f);	
 						// Two body hits on the same target bring its enemyLife to zero.
 						enemyLife--;
@@ -444,7 +444,7 @@ public class firebutton : MonoBehaviour
 	                if(hit.collider.tag == "rifleenemy" || hit.collider.tag == "rifleenemy2")
 	                {
 						audio.PlayOneShot(playerhitenemy);
-	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
+	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
 	           			Destroy(bloodEffect,1.2f);	
 	           			enemyLife--;
 					    if(enemyLife ==0)
@@ -757,7 +757,7 @@ public class firebutton : MonoBehaviour
 						if(hit.collider.tag == "gunenemy" || hit.collider.tag == "gunenemy2")
 	                {
 						audio.PlayOneShot(playerhitenemy);
-	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
+	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
 	           			Destroy(bloodEffect,1.2f);	
 	           			enemyLife--;
 					    if(enemyLife ==0)
@@ -782,7 +782,7 @@ public class firebutton : MonoBehaviour
 					if(hit.collider.tag == "gunenemy3")
 	                {
 						audio.PlayOneShot(playerhitenemy);
-	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
+	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
 	           			Destroy(bloodEffect,1.2f);	
 	           			enemyLife--;
 					    if(enemyLife ==0)
@@ -802,7 +802,7 @@ public class firebutton : MonoBehaviour
 						if(hit.collider.tag == "gunenemy4")
 	                {
 						audio.PlayOneShot(playerhitenemy);
-	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
+	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
 	           			Destroy(bloodEffect,1.2f);	
 	           			enemyLife--;
 					    if(enemyLife ==0)
@@ -822,7 +822,7 @@ public class firebutton : MonoBehaviour
 					if(hit.collider.tag == "towerenemy")
 	                {
 						audio.PlayOneShot(playerhitenemy);
-	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation) as GameObject;
+	               		bloodEffect = (GameObject)Instantiate(prefebBlood,hit.point,transform.rotation);
 	           			Destroy(bloodEffect,1.2f);	
 	           		         	hit.collider.gameObject.animation["Daying_on_belt"].layer = 21;
 	           		         	hit.collider.gameObject.animation.Play("Daying_on_belt",PlayMode.StopAll);

@@ -54,7 +54,7 @@ private float rayHeight;
 	    Vector3 forward = model.TransformDirection( 0,0 , localSpeed);
 		// The step is the model's local forward scaled by localSpeed, so it becomes zero once
 		// Update has set localSpeed to 0 in attack range.
-		rigidbody.MovePosition (new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+		rigidbody.MovePosition (rigidbody.position + forward * Time.deltaTime);
                 animator.SetInteger("PlayerStatus",animationValue);
 	        if (isEnemyRun != true) 
                 {
@@ -95,7 +95,6 @@ private float rayHeight;
      /// </summary>
      void  Attack ()
       { 
-      bool startAttackStatus = true;
       
           target = GameObject.Find("player").transform;
           
@@ -106,7 +105,7 @@ private float rayHeight;
           transform.rotation = rotation;
           // Firing starts only when the players raise Rifle_GroundEnemy.startEnemyPlayerAttack,
           // and because the field is static it gates every enemy together.
-          if (Rifle_GroundEnemy.startEnemyPlayerAttack == startAttackStatus) 
+          if (Rifle_GroundEnemy.startEnemyPlayerAttack) 
           {
               animator.SetInteger("PlayerStatus",animationValue1);
               if (isAttackAnimationStart == false) 

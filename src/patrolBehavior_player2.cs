@@ -243,11 +243,10 @@ public class patrolBehavior_player2 : MonoBehaviour
 	
 	public virtual void UpdateWaitingForNextMove ()
 	{
-		bool isenemyactivebool = true;
 		timeToWaitBeforeNextMove -= Time.deltaTime;
 		// Advances only once the fight here is reported over; the flag is cleared below so it acts
 		// once per checkpoint.
-		if (enemys.enemyactivestatus == isenemyactivebool) {
+		if (enemys.enemyactivestatus) {
 				ChooseNextDestination ();
 				patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 				// Incremented before PlayRandomCrouchAnimation, so the first leg after checkpoint
@@ -281,11 +280,10 @@ public class patrolBehavior_player2 : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool isenemybof = true;
 		
 		// Zooms to 25 only while stopped and no other zoom owns the camera; Lerp with deltaTime*4
 		// eases in over about half a second.
-		if(isZoomed == isenemybof && !GameController.dontzoomsecondcam && !GameController.zoom)
+		if(isZoomed && !GameController.dontzoomsecondcam && !GameController.zoom)
 		{
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView,25,Time.deltaTime*4);
 		}else if(!isZoomed && !GameController.dontzoomsecondcam)

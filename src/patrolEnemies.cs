@@ -170,9 +170,8 @@ public class patrolEnemies : MonoBehaviour
 	
 	public virtual void UpdateWaitingForNextMove ()
 	{
-		bool isenemyactive = true;
 		// Waits only for the move signal; timeToWaitBeforeNextMove is set but never counted down.
-		if (destroyGranadenew.moveEnemyForward == isenemyactive) {
+		if (destroyGranadenew.moveEnemyForward) {
 			ChooseNextDestination ();
 			patrolBehaviorState = PatrolBehaviorStateEnemy.MovingToNextPatrolPoint;
 			PlayRandomCrouchAnimation ();

@@ -179,11 +179,10 @@ public class patrolbehavior_player3 : MonoBehaviour
 		}
 	}
 	public virtual void  UpdateWaitingForNextMove (){
-		bool tempactive = true;
 		timeToWaitBeforeNextMove -= Time.deltaTime;
 		// The character moves on only once enemys.enemyactivestatus is true. It is set back to
 		// false in this block, so each true value moves the character forward one point only.
-		if (enemys.enemyactivestatus == tempactive) {
+		if (enemys.enemyactivestatus) {
 			ChooseNextDestination ();
 			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 			// moveCount counts the moves out of checkpoints, starting at 1 for the first.
@@ -214,10 +213,9 @@ public class patrolbehavior_player3 : MonoBehaviour
 		}
 	}
 	public virtual void  Update (){
-		bool tempactive = true;
 		// The field of view eases toward 25 while stopped and toward 60 while moving. At 60 fps,
 		// Time.deltaTime * 4 is about 0.067, so each frame closes about 6.7% of the remaining gap.
-		if (isZoomed == tempactive && !GameController.dontzoomsecondcam && !GameController.zoom)
+		if (isZoomed && !GameController.dontzoomsecondcam && !GameController.zoom)
 			Camera.main.fieldOfView = Mathf.Lerp (Camera.main.fieldOfView, 25, Time.deltaTime * 4);
 		else if (!isZoomed && !GameController.dontzoomsecondcam)
 			Camera.main.fieldOfView = Mathf.Lerp (Camera.main.fieldOfView, 60, Time.deltaTime * 4);

@@ -328,13 +328,12 @@ public class patrolbehavior_player4 : MonoBehaviour {
 	
 	public void UpdateWaitingForNextMove()
 	{	
-		bool myBool = true;
 		
 		timeToWaitBeforeNextMove -= Time.deltaTime;
 		
 		// Leaving a checkpoint depends only on enemys.enemyactivestatus; timeToWaitBeforeNextMove
 		// is counted down but never tested here.
-		if(enemys.enemyactivestatus == myBool)
+		if(enemys.enemyactivestatus)
 		{	
 			transform.rigidbody.constraints = RigidbodyConstraints.None;
 			// ChooseNextDestination runs first, so PlayRandomCrouchAnimation and the checks inside
@@ -365,11 +364,10 @@ public class patrolbehavior_player4 : MonoBehaviour {
 	
 	public  void Update () 
 	{
-		bool myBool = true;
 		// Each frame closes about deltaTime*4 of the gap: at 60 fps, 60 toward 25 gives 60 -
 		// 35*0.067 ≈ 57.7 on the first frame. The zoom-out branch does not check
 		// GameController.zoom.
-		if(isZoomed == myBool && (GameController.dontzoomsecondcam == false) && (GameController.zoom == false))
+		if(isZoomed && (GameController.dontzoomsecondcam == false) && (GameController.zoom == false))
 		{
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView,25, Time.deltaTime*4); 
 		}	

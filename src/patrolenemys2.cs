@@ -190,10 +190,9 @@ if (model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("
 	public virtual void UpdateWaitingForNextMove ()
 	{
 	
-	bool move_forward_character=true;
 	// Waits until destroyGranadenew.moveEnemyForward2 becomes true; timeToWaitBeforeNextMove is
 	// not read here.
-	if(destroyGranadenew.moveEnemyForward2==move_forward_character){
+	if(destroyGranadenew.moveEnemyForward2){
 		ChooseNextDestination();
 		patrolBehaviorState = PatrolBehaviorStateEnemy.MovingToNextPatrolPoint;
 		PlayRandomCrouchAnimation();		

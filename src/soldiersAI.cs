@@ -89,7 +89,6 @@ public class soldiersAI : MonoBehaviour {
 		model.animation [attackAnim.name].layer = 9;
 		model.animation [attackAnim.name].speed = 0.7f;
 		model.animation.Play (attackAnim.name);
-		Vector3 direction1 = target.position-transform.position;
 		RaycastHit hit;
 		// Damage applies only while health is not negative and the game is neither paused nor
 		// showing the in-app screen.
@@ -109,7 +108,7 @@ public class soldiersAI : MonoBehaviour {
 						// The player is hit only when the first collider along the ray is tagged
 						// player, so cover blocks damage.
 						if (Physics.Raycast (transform.position + new Vector3 (0f, rayHeight, 0f),
-					direction1, out hit)
+					direction, out hit)
 			&& hit.collider.tag == "player") {
 					if (Application.loadedLevelName == "scene1") {
 							// Applied every frame in range. At 60 frames per second, scene4

@@ -273,7 +273,7 @@ public class throwgranadenew : MonoBehaviour {
 
 					print(thrownGrenade);
 
-					thrownGrenade.transform.position = grenadePostion.transform.position + new Vector3(0,0,0);
+					thrownGrenade.transform.position = grenadePostion.transform.position;
 
 					float target_Distance = Vector3.Distance(thrownGrenade.transform.position, throwTarget.position );
 					

@@ -95,7 +95,7 @@ public class wallhiddenenemies : MonoBehaviour
                 
                 
                 // Found by object name, so any player assigned in the inspector is replaced here.
-                player = (Transform)GameObject.Find("player").transform;
+                player = GameObject.Find("player").transform;
                 // Keeps the configured speed so it can be restored after attacking sets localSpeed
                 // to 0.
                 tempspeed=localSpeed;
@@ -120,10 +120,9 @@ public class wallhiddenenemies : MonoBehaviour
  
  
    public virtual void Update  (){
-    bool attackOn=true;
             Vector3  directionToTarget= player.position - transform.position;
 
-RaycastHit hit=new RaycastHit();;
+RaycastHit hit=new RaycastHit();
             
             
     // Attack is tried every frame in range; it returns early only while a death or hit clip plays.
@@ -134,7 +133,7 @@ RaycastHit hit=new RaycastHit();;
                     }     
 
     // startWallEnemyAttack is static, so it switches every wall enemy at once.
-    if(GameController.MAX_HEALTH>=0 && !GameController.isPause && startWallEnemyAttack==attackOn){
+    if(GameController.MAX_HEALTH>=0 && !GameController.isPause && startWallEnemyAttack){
                 
                // Ray start height depends on the scene. In any other scene rayHeight keeps its previous
                // value, 0 at first.
@@ -264,8 +263,7 @@ RaycastHit hit=new RaycastHit();;
    /// showflashEffect is false.
    /// </summary>
    public virtual void  Anim (){
-            bool flashOn=true;
-            if(showflashEffect==flashOn){
+            if(showflashEffect){
              
             GameObject muzzelClone= (GameObject)Instantiate(muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation);
           Destroy(muzzelClone,.07f);
@@ -277,11 +275,10 @@ RaycastHit hit=new RaycastHit();;
     public virtual void Attack()
     {
         
-        bool attackOn=true;
         if (model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_on_back") || model.animation.IsPlaying("MG_Die_on_back") || model.animation.IsPlaying("MG_Die_on_belt") || model.animation.IsPlaying("hit1"))
             return;
             
-            if(startWallEnemyAttack==attackOn)
+            if(startWallEnemyAttack)
             {
         // Plays the attack clip at 70% speed.
         model.animation[attackAnim.name].speed = 0.7f; // this is somewhat specific to this animation
