@@ -216,7 +216,7 @@ public class GameController : MonoBehaviour
         // reset it to 1.
         Time.timeScale = 1;
         loadResources();
-        MAX_HEALTH = 1000;
+        MAX_HEALTH = INITIAL_HEALTH;
         isPause = false;
         isGameOver = false;
         // This runs after MAX_HEALTH is set to 1000, so the later health-bar code takes the
@@ -405,7 +405,7 @@ public class GameController : MonoBehaviour
                 if (MAX_HEALTH == INITIAL_HEALTH)
                 {
 
-                    temphealth = MAX_HEALTH / 1000 * btnHealthWidth / 1.23f;
+                    temphealth = MAX_HEALTH / INITIAL_HEALTH * btnHealthWidth / 1.23f;
                 }
 
                 else
@@ -413,7 +413,7 @@ public class GameController : MonoBehaviour
                     // Any other MAX_HEALTH overwrites currentHealth on every GUI pass, so the bar
                     // shows MAX_HEALTH.
                     currentHealth = MAX_HEALTH;
-                    temphealth = currentHealth / 1000 * btnHealthWidth / 1.23f;
+                    temphealth = currentHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f;
                 }
 
                 //HEALTH BAR

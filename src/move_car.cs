@@ -49,7 +49,7 @@ void Update ()
 var speedValue = speed * Time.deltaTime; 
 var rotationValue = speedValue / wheelRadius; 
 // Example: 4 per second over 0.02 s gives 0.08 units, and 0.08 / 2 = 0.04 rad, about 2.29 degrees.
-var degreeValue = rotationValue * 57.29578f; // 1 radian = 57.29578 degree 
+var degreeValue = rotationValue * Mathf.Rad2Deg;
   
   wheels[i].transform.Rotate( degreeValue , 0, 0);
    }
