@@ -86,8 +86,8 @@ public class GameController : MonoBehaviour
     public static bool showMyscore;
     GameObject bloodEffect;
     public GameObject prefebBlood;
-    SkinnedMeshRenderer child1;
-    SkinnedMeshRenderer child2;
+    SkinnedMeshRenderer marineRenderer;
+    SkinnedMeshRenderer scopeRenderer;
     public MainMenu mainMenu;
     public Texture aim;
     public static bool showAdmobBanner;
@@ -162,9 +162,9 @@ public class GameController : MonoBehaviour
 
 
 
-        child1 = (SkinnedMeshRenderer)GameObject.Find("Marine_character").GetComponent(typeof(SkinnedMeshRenderer));
+        marineRenderer = (SkinnedMeshRenderer)GameObject.Find("Marine_character").GetComponent(typeof(SkinnedMeshRenderer));
 
-        child2 = (SkinnedMeshRenderer)GameObject.Find("AK74M_Scope_LOD0").GetComponent(typeof(SkinnedMeshRenderer));
+        scopeRenderer = (SkinnedMeshRenderer)GameObject.Find("AK74M_Scope_LOD0").GetComponent(typeof(SkinnedMeshRenderer));
 
         gamepaused = true;
 
@@ -344,8 +344,8 @@ public class GameController : MonoBehaviour
             {
                 if (sniperView == true)
                 {
-                    child1.enabled = false;
-                    child2.enabled = false;
+                    marineRenderer.enabled = false;
+                    scopeRenderer.enabled = false;
                     // A square texture as wide as the screen, centred vertically. At 1280×720 it
                     // is 1280 px square with y = (720 − 1280) / 2 = −280.
                     GUI.DrawTexture(new Rect(0, (Screen.height - Screen.width * 1 / 1) / 2, Screen.width, Screen.width * 1 / 1), aimSniper);
@@ -464,7 +464,7 @@ public class GameController : MonoBehaviour
             zoom = true;
             onlyGameOver = true;
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 100, Time.deltaTime * 2);
-            child1.enabled = true;
+            marineRenderer.enabled = true;
             GameObject.Find("player").animation["Dead_HeadShot"].layer = 1;
             GameObject.Find("player").animation.Play("Dead_HeadShot", PlayMode.StopAll);
             sniperView = false;
@@ -537,8 +537,8 @@ public class GameController : MonoBehaviour
     }
     public void zoomfastinfalse()
     {
-        child1.enabled = true;
-        child2.enabled = true;
+        marineRenderer.enabled = true;
+        scopeRenderer.enabled = true;
         zoomfastin = false;
     }
 

@@ -100,7 +100,7 @@ public class firebutton : MonoBehaviour
 	private int magazines;
 	
 	private float myTimer;
-	private bool istry;
+	private bool reloadButtonSmall;
 	private bool showTex;
 	
 	/// <summary>
@@ -123,7 +123,7 @@ public class firebutton : MonoBehaviour
 		// The kill count that enemycounter raises starts again from zero in each scene.
 		enemys.enemycount=0;
 		myTimer = 2;
-		istry = false;
+		reloadButtonSmall = false;
 		showTex= false;
 		
 	}
@@ -173,8 +173,8 @@ public class firebutton : MonoBehaviour
 			}
 	    }
 		// Once myTimer drops below 1.5 (it only counts down in OnGUI while ammo is under 1),
-		// reset1 is invoked every frame. reset1 clears istry, and 0.5 s later reset sets it again
-		// and restores myTimer to 2. This toggles the size of the reload button.
+		// reset1 is invoked every frame. reset1 clears reloadButtonSmall, and 0.5 s later reset
+		// sets it again and restores myTimer to 2. This toggles the size of the reload button.
 		if(!(myTimer >= 1.5f))
 		Invoke("reset1",0);
 		
@@ -201,9 +201,9 @@ public class firebutton : MonoBehaviour
 				if(Event.current.type == EventType.Repaint)
 				myTimer -= Time.deltaTime;
 				
-				// istry chooses between two rectangles for the same reload button, a 0.12 and a
-				// 0.14 screen-width square. Switching between them makes the button pulse.
-				if(istry && !GameController.showInAppScreen){
+				// reloadButtonSmall chooses between two rectangles for the same reload button, a 0.12
+				// and a 0.14 screen-width square. Switching between them makes the button pulse.
+				if(reloadButtonSmall && !GameController.showInAppScreen){
 					if(GUI.Button(new Rect(Screen.width*0.84f,Screen.height*0.5f,Screen.width*0.12f,Screen.width*0.12f),string.Empty,fireb.customStyles[19]))
 					{
 						showTex = true;
@@ -220,7 +220,7 @@ public class firebutton : MonoBehaviour
 						audio.PlayOneShot(ReloadSound);
 					}
 				}else{ 
-					if(!istry && !GameController.showInAppScreen && GUI.Button(new Rect(Screen.width*0.835f,Screen.height*0.495f, Screen.width*0.14f,Screen.width*0.14f),string.Empty,fireb.customStyles[19]))
+					if(!reloadButtonSmall && !GameController.showInAppScreen && GUI.Button(new Rect(Screen.width*0.835f,Screen.height*0.495f, Screen.width*0.14f,Screen.width*0.14f),string.Empty,fireb.customStyles[19]))
 					{
 						showTex = true;
 						ammo=50;
@@ -869,17 +869,17 @@ public class firebutton : MonoBehaviour
 
    public virtual void reset ()
    {
-   		istry = true;
+   		reloadButtonSmall = true;
    		myTimer = 2f;
    }
    
    /// <summary>
-   /// Together with reset, this turns istry off for 0.5 s and then back on, giving the reload
-   /// button's pulse.
+   /// Together with reset, this turns reloadButtonSmall off for 0.5 s and then back on, giving
+   /// the reload button's pulse.
    /// </summary>
    public virtual void reset1 ()
    {
-   		istry = false;
+   		reloadButtonSmall = false;
    		Invoke("reset",0.5f);
    		
    }
