@@ -135,8 +135,8 @@ RaycastHit hit=new RaycastHit();
     // startWallEnemyAttack is static, so it switches every wall enemy at once.
     if(GameController.MAX_HEALTH>=0 && !GameController.isPause && startWallEnemyAttack){
                 
-               // Ray start height depends on the scene. In any other scene rayHeight keeps its previous
-               // value, 0 at first.
+               // Ray start height depends on the scene. In any other scene rayHeight keeps its
+               // previous value, 0 at first.
                if(Application.loadedLevelName=="scene1")            rayHeight=2f;
                else if(Application.loadedLevelName=="scene2")           rayHeight=.7f;
                
